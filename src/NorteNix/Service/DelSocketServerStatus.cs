@@ -1,0 +1,5 @@
+namespace NorteNix.Service
+{
+    public delegate void DelSocketServerStatus(bool Satatus);
+
+}

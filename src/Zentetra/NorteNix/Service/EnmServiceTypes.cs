@@ -1,0 +1,11 @@
+namespace NorteNix.Service
+{
+    public enum EnmServiceTypes
+    {
+        RDP = 1,
+        MSSQLSERVER,
+        MSFTP,
+        IIS,
+        APPLICATION = 99
+    }
+}

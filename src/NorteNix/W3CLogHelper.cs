@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Data.SqlServerCe;
 using MSUtil;
+using Protection;
 
 namespace NorteNix.Service
 {

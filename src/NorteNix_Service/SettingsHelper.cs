@@ -26,6 +26,8 @@ namespace NorteNix.Service
         public static bool IsIISProtectionOn;
         public static int AutoBlackListCount;
         public static int FailBlockCount;
+        public const string dbColLastDailyMailDate = "LastDailyMailDate";
+        public const string dbColLastWeeklyMailDate = "LastWeeklyMailDate";
 
         static SettingsHelper()
         {

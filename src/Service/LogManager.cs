@@ -1,6 +1,7 @@
 using System.Data.SqlClient;
 using System.Diagnostics;
 using NorteNix.Data;
+using DsLogTableAdapters = NorteNix.Data.DsLogTableAdapters;
 using System.Data.SqlServerCe;
 
 namespace NorteNix.Service

@@ -261,7 +261,7 @@ namespace NorteNix.Service
         {
             MailHelper.MailSendData msData = new MailHelper.MailSendData();
             msData.Subject = SettingsHelper.ProductNameFull + APIInfo.MessageSubject5 + Environment.MachineName + APIInfo.MessageSubject6;
-            msData.MessageData = ReportHelper.GetTestReport();
+            msData.MessageData = ReportHelper.TestEmail();
             msData.IsImportant = true;
             return SendMail(msData, out err);
         }

@@ -129,7 +129,7 @@ namespace NorteNix.Service
 
             for (int i = 0; i < dtService.Count; i++)
             {
-                if ((dtService[i].ServiceName == NorteNix.Base.BasePageNames.lnkRest || dtService[i].ServiceName == NorteNix.Base.BasePageNames.lnkPro) && NorteNix.License.LicMan.ActiveLicenseType == NorteNix.Types.EnmLicenseTypes.Personal)
+                if ((dtService[i].ServiceName == NorteNix.Base.BasePageNames.lnkRest || dtService[i].ServiceName == NorteNix.Base.BasePageNames.lnkPro) && NorteNix.Service.LicMan.ActiveLicenseType == NorteNix.Types.EnmLicenseTypes.Personal)
                     continue;
 
                 sbService.AppendLine("<tr class=\"RowServiceTable\">");

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Data.SqlServerCe;
 using System.Collections.Concurrent;
 using System.Text;
-using LicenseDecoder;
 using System.Runtime.CompilerServices;
 
 namespace NorteNix.Service
@@ -44,7 +43,7 @@ namespace NorteNix.Service
             byte[] dataArr = LicMan.CompressSyncObject(sendModel);
             if (dataArr == null) { return false; }
 
-            pxServer.WsMidelio serverPath = SettingsHelper.getSyncServerProxy();
+            pxServer.WsMidelio serverPath = SettingsHelper.GetWSMidelio();
             byte[] resultArr = null;
             try
             {
@@ -207,7 +206,7 @@ namespace NorteNix.Service
                     taGBL.Dispose();
                     dtbGBL.Dispose();
                 }
-                SettingsHelper.SetConfig(EnumKey.LastCheckServerDate, DateTime.Now);
+                SettingsHelper.SetConfig(EnumKey.LastGlobalBlackListUpdateDate, DateTime.Now);
                 if (hasItemChanged)
                 {
                     ListHelper.RefreshAllList();
@@ -532,6 +531,31 @@ namespace NorteNix.Service
             return result.ToString();
         }
 
+        /// <summary>
+        /// Creates GData.sdf beside the program with the schema and the default rows of GData.sql
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void CreateDatabase()
+        {
+            using (SqlCeEngine sqlCe = new SqlCeEngine(DbConnection))
+            {
+                sqlCe.CreateDatabase();
+            }
+            using (SqlCeConnection cn = new SqlCeConnection(DbConnection))
+            using (StreamReader schema = new StreamReader(typeof(DbHelper).Assembly.GetManifestResourceStream("GData.sql")))
+            {
+                cn.Open();
+                foreach (string statement in schema.ReadToEnd().Split(';'))
+                {
+                    if (string.IsNullOrWhiteSpace(statement)) continue;
+                    using (SqlCeCommand cmd = new SqlCeCommand(statement, cn))
+                    {
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+            }
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static SqlCeConnection GetOpenedConnection()
         {
@@ -549,6 +573,7 @@ namespace NorteNix.Service
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void GiveConnection(SqlCeConnection cn)
         {
+            if (cn == null) return;
             if (conPool.Count >= SqlCeConnCount)
             {
                 cn.Close();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
@@ -119,7 +120,7 @@ namespace NorteNix.Service
                 }
                 else
                 {
-                    if (registryLic.stcLicenseType == (int)EnmLicenseTypes.Client)
+                    if (registryLic.stcLicenseType == (int)EnmLicenseTypes.Personal)
                         if (IsServerOS())
                             return EnmLicControlResults.ServerLicenseRequired;
                     LicData = registryLic;
@@ -154,7 +155,7 @@ namespace NorteNix.Service
             try
             {
                 MidelioWsLicData licData0 = DeSerializeFromByte<MidelioWsLicData>(licData);
-                SettingsHelper.SetConfig("SqlServerInstance", licData0.ctsCustomerId);
+                SettingsHelper.SetConfig("CustomerId", licData0.ctsCustomerId);
                 myKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Office\Classic", true);
                 // reg. e yaz
                 myKey.SetValue("guardosl1", licData, Microsoft.Win32.RegistryValueKind.Binary);
@@ -199,7 +200,7 @@ namespace NorteNix.Service
                     new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
             MemoryStream mem = new MemoryStream();
             // lisans sunucusuna baglanma hazırlıkları
-            pxServer.WsMidelio WsMidelioOut = SettingsHelper.NewMidelioService();
+            pxServer.WsMidelio WsMidelioOut = SettingsHelper.GetWSMidelio();
             byte[] Param = SerializeToByte(licData);
             try
             {
@@ -231,7 +232,7 @@ namespace NorteNix.Service
             licData.ctsMachineNameForActivation = Environment.MachineName;
             licData.ctsIsServerMachine = IsServerOS();
             // lisans sunucusuna baglanma hazırlıkları
-            pxServer.WsMidelio WsMidelioOut = SettingsHelper.NewMidelioService();
+            pxServer.WsMidelio WsMidelioOut = SettingsHelper.GetWSMidelio();
             byte[] Param = SerializeToByte(licData);
             byte[] RetLicByte = null;
             try
@@ -290,7 +291,7 @@ namespace NorteNix.Service
             licData.ctsMachineKey = Hardware.GetValue();
             licData.ctsProductKey = SettingsHelper.Config.ProductKey;
             // lisans sunucusuna baglanma hazırlıkları
-            pxServer.WsMidelio WsMidelioOut = SettingsHelper.NewMidelioService();
+            pxServer.WsMidelio WsMidelioOut = SettingsHelper.GetWSMidelio();
             byte[] Param = SerializeToByte(licData);
             try
             {
@@ -342,6 +343,43 @@ namespace NorteNix.Service
             catch (Exception ex) { LogManager.WriteLog(COMPONENT, "SerializeToByte", ex.Message, System.Diagnostics.EventLogEntryType.Error); }
             finally { mem.Dispose(); mem = null; BF = null; }
             return Result;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static byte[] CompressSyncObject(object value)
+        {
+            // serialize, compress, then encrypt
+            System.Runtime.Serialization.Formatters.Binary.BinaryFormatter BF =
+                    new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            byte[] Result = null;
+            MemoryStream mem = new MemoryStream();
+            try
+            {
+                using (GZipStream zip = new GZipStream(mem, CompressionMode.Compress, true))
+                    BF.Serialize(zip, value);
+                Result = EncryptionManager.EncryptByte(mem.ToArray());
+            }
+            catch (Exception ex) { LogManager.WriteLog(COMPONENT, "CompressSyncObject", ex.Message, System.Diagnostics.EventLogEntryType.Error); }
+            finally { mem.Dispose(); mem = null; BF = null; }
+            return Result;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static T DeCompressSyncObject<T>(byte[] bytes) where T : class
+        {
+            // decrypt, decompress, then deserialize
+            bytes = EncryptionManager.DecryptByte(bytes);
+            if (bytes == null) return default(T);
+            System.Runtime.Serialization.Formatters.Binary.BinaryFormatter BF =
+                    new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            BF.Binder = new LicenseDataBinder();
+            try
+            {
+                using (GZipStream zip = new GZipStream(new MemoryStream(bytes), CompressionMode.Decompress))
+                    return (T)BF.Deserialize(zip);
+            }
+            catch (Exception ex) { LogManager.WriteLog(COMPONENT, "DeCompressSyncObject", ex.Message, System.Diagnostics.EventLogEntryType.Error); return default(T); }
+            finally { BF = null; }
         }
         #endregion
     }

@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using NorteNix.Types;
+using Protection;
 
 namespace NorteNix.Service
 {
@@ -177,26 +178,26 @@ public class SocketServer
         {
             if (LicMan.ActiveLicenseType == NorteNix.Types.EnmLicenseTypes.Trial || LicMan.ActiveLicenseType == NorteNix.Types.EnmLicenseTypes.Standart)
                 return false;
-            ListHelper.AddToLocalBlackList(ipAddress, EnmServiceTypes.APPLICATION, text);
+            ListHelper.DoBlockLocal(ipAddress, EnmServiceTypes.APPLICATION, text);
         }
         else if (command == EnmServiceCommands.AddNewApplicationEvent)
         {
             if (LicMan.ActiveLicenseType == NorteNix.Types.EnmLicenseTypes.Trial || LicMan.ActiveLicenseType == NorteNix.Types.EnmLicenseTypes.Standart)
                 return false;
-            ListHelper.AddApplicationEvent(ipAddress, EnmServiceTypes.APPLICATION, text);
+            ListHelper.DoAttackDefault(ipAddress, EnmServiceTypes.APPLICATION, text);
         }
         else if (command == EnmServiceCommands.BlockIPDirectly)
         {
             if (LicMan.ActiveLicenseType == NorteNix.Types.EnmLicenseTypes.Trial || LicMan.ActiveLicenseType == NorteNix.Types.EnmLicenseTypes.Standart)
                 return false;
-            ListHelper.BlockIpDirectly(ipAddress, EnmServiceTypes.APPLICATION, text);
+            ListHelper.DoBlockDynamic(ipAddress, EnmServiceTypes.APPLICATION, text);
         }
         else if (command == EnmServiceCommands.ResetIPCounters)
         {
             if (LicMan.ActiveLicenseType == NorteNix.Types.EnmLicenseTypes.Trial || LicMan.ActiveLicenseType == NorteNix.Types.EnmLicenseTypes.Standart)
                 return false;
 
-            ListHelper.ResetIpCounters(ipAddress, EnmServiceTypes.APPLICATION, text);
+            ListHelper.DoUnDefend(ipAddress, EnmServiceTypes.APPLICATION, text);
         }
         else if (command == EnmServiceCommands.SysncDataWithServer)
         {

@@ -1,0 +1,7 @@
+namespace FtpBal
+{
+    public enum EnmSecurePackageType
+    {
+        Ftp = 3
+    }
+}

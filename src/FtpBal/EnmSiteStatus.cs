@@ -1,0 +1,8 @@
+namespace FtpBal
+{
+    // IIS server states (ServerState)
+    public enum EnmSiteStatus
+    {
+        Stopped = 4
+    }
+}

@@ -45,8 +45,7 @@ namespace NorteNix.Service
             if (!isOK)
             {
                 LogManager.WriteEventLog(LogSource, "OnStart", dbStatus);
-                Stop();
-                return;
+                throw new InvalidOperationException(dbStatus);
             }
             DbHelper.PrepareConnections();
             SettingsHelper.RefreshConfig();
@@ -105,9 +104,9 @@ namespace NorteNix.Service
                 URLScanWatcher.StopUrlScanWatcher(true);
                 SMTPWatcher.StopSMTPWatcher(true);
                 socketServer.StopServer();
-                if (SettingsHelper.Config.IsSendMailWhenServiceStopped && !dontSendMail)
-                    MailHelper.SendServiceStoppedMail(null);
             }
+            if (SettingsHelper.Config.IsSendMailWhenServiceStopped && !dontSendMail)
+                MailHelper.SendServiceStoppedMail(null);
             DbHelper.Dispose();
         }
 

@@ -268,24 +268,19 @@ namespace System.Data.SqlServerCe
                 cmd.ExecuteNonQuery();
         }
 
-        public bool Verify(VerifyOption option)
+        private object Run(string sql)
         {
             if (!File.Exists(FilePath))
                 throw new FileNotFoundException("The database file cannot be found.", FilePath);
             using (SqliteConnection cn = SqlCeConnection.OpenFile(FilePath))
-            using (SqliteCommand cmd = new SqliteCommand("PRAGMA integrity_check", cn))
-                return "ok".Equals(cmd.ExecuteScalar());
+            using (SqliteCommand cmd = new SqliteCommand(sql, cn))
+                return cmd.ExecuteScalar();
         }
 
+        public bool Verify(VerifyOption option) { return "ok".Equals(Run("PRAGMA integrity_check")); }
+
         // SQLite rebuilds a database file in place with VACUUM: that is its compact, shrink and repair.
-        private void Rebuild()
-        {
-            if (!File.Exists(FilePath))
-                throw new FileNotFoundException("The database file cannot be found.", FilePath);
-            using (SqliteConnection cn = SqlCeConnection.OpenFile(FilePath))
-            using (SqliteCommand cmd = new SqliteCommand("VACUUM", cn))
-                cmd.ExecuteNonQuery();
-        }
+        private void Rebuild() { Run("VACUUM"); }
 
         public void Compact(string destConnectionString) { Rebuild(); }
 

@@ -55,7 +55,7 @@ namespace NorteNix.Service
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static WsMidelio GetWSMidelio()
         {
-            return new WsMidelio() { Url = "http://api.example/WsMidelio.asmx" };
+            return new WsMidelio();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

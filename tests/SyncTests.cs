@@ -45,10 +45,14 @@ namespace NorteNix.Tests
             DbHelper.CreateDatabase();
             SettingsHelper.RefreshConfig();
             Client("SYNC-B", "203.0.113.31");
+            string firewall = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "nortenix-firewall.txt");
+            System.IO.File.Delete(firewall);
+            Environment.SetEnvironmentVariable("NORTENIX_FIREWALL_FILE", firewall);
             Assert.True(DbHelper.SyncWithServer());
 
             Assert.Equal(1, Count("SELECT COUNT(*) FROM tbGlobalBlackList WHERE IPAddress = '203.0.113.30'"));
             Assert.Contains("203.0.113.30", ListHelper.GetAllBlock().Select(r => r.IPAddress));
+            Assert.Contains("203.0.113.30", System.IO.File.ReadAllText(firewall));
         }
     }
 }

@@ -34,6 +34,8 @@ namespace NorteNix.Tests
                 catch (WebException) when (i < 100) { Thread.Sleep(200); }
             }
             Properties.Settings.Default["NorteNix_pxServer_WsMidelio"] = url;
+            // as at the service's start, the firewall reads its config before the first web service answer (see FireWallHelper)
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(NorteNix.Service.FireWallHelper).TypeHandle);
         }
 
         public void Dispose()

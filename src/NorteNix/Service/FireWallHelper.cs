@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Specialized;
 using System.Configuration;
 using System.Diagnostics;
 using System.Linq;
@@ -15,12 +16,15 @@ namespace NorteNix.Service
     {
         private static string LogSource = "FireWallHelper";
         public static string RuleName = SettingsHelper.ProductNameShort;
+        // The config's ProgID-to-type map, read once: on Mono, the first answer of a web service (the sync) replaces
+        // the configuration system, after which the config's appSettings read empty.
+        private static NameValueCollection ProgIdTypes = new NameValueCollection(ConfigurationManager.AppSettings);
 
         // COM's ProgID lookup; where the service's config names a .NET type for the ProgID, that type is used.
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static object CreateComObject(string ProgId)
         {
-            string typeName = ConfigurationManager.AppSettings[ProgId];
+            string typeName = ProgIdTypes[ProgId];
             return Activator.CreateInstance(string.IsNullOrEmpty(typeName) ? Type.GetTypeFromProgID(ProgId, true) : Type.GetType(typeName, true));
         }
 

@@ -35,7 +35,7 @@ namespace NorteNix.Service
             tmrStateChecker = null;
             tmrScheduler = null;
             usingUtcTime = true;
-            LogDir = Path.Combine(Path.GetPathRoot(Environment.SystemDirectory), "inetpub\\logs\\LogFiles");
+            LogDir = Path.Combine(Path.GetPathRoot(Path.Combine(Environment.SystemDirectory, ".")), "inetpub\\logs\\LogFiles");
         }
 
         #region urlscan 3.1
@@ -62,7 +62,7 @@ namespace NorteNix.Service
             }
 
             if (URLScanSetProperty_Simple("LogFileDirectory") !=
-                Path.Combine(Path.GetPathRoot(Environment.SystemDirectory), "inetpub\\logs\\LogFiles"))
+                Path.Combine(Path.GetPathRoot(Path.Combine(Environment.SystemDirectory, ".")), "inetpub\\logs\\LogFiles"))
                 URLScanSetProperty("LogFileDirectory", LogDir);
 
             usingUtcTime = (URLScanSetProperty_Simple("logfileutccfortime")) == "1";
@@ -125,7 +125,7 @@ namespace NorteNix.Service
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SchedulerCallback(Object e)
         {
-            tmrScheduler.Change(-1, -1);
+            tmrScheduler?.Change(-1, -1);
             ScanUrlScanLog();
             if (tmrScheduler != null)
                 tmrScheduler.Change(SettingsHelper.Config.UrlScanLogScanPeriod, SettingsHelper.Config.UrlScanLogScanPeriod);
@@ -156,7 +156,7 @@ namespace NorteNix.Service
             try
             {
                 var sb = new StringBuilder(File.ReadAllText(URLScanConfigFile));
-                sb.Replace(OldValue, NewValue, StartIndex, NewValue.Length);
+                sb.Replace(OldValue, NewValue, StartIndex, EndIndex - StartIndex);
                 File.WriteAllText(URLScanConfigFile, sb.ToString());
             }
             catch (Exception ex)

@@ -73,7 +73,7 @@ namespace NorteNix.Service
             [MethodImpl(MethodImplOptions.NoInlining)]
             private static void WatchFTP_Tick(object e)
             {
-                tmrWatchFTP.Change(Timeout.Infinite, Timeout.Infinite);
+                tmrWatchFTP?.Change(Timeout.Infinite, Timeout.Infinite);
                 
                 ScanFtpLog();
 
@@ -173,7 +173,7 @@ namespace NorteNix.Service
                             }
 
                             //Parse Log File (Only new lines)
-                            var strSelect = "select * from [" + strLogFilePath + "] where date > convert(datetime,'" + string.Format("{0:yyyy-MM-dd HH:mm:ss}", dtbFtpSites[i].LastRead) + "', 120)";
+                            var strSelect = "SELECT c-ip, MAX(TO_TIMESTAMP(date,time)) AS Last, COUNT(c-ip) AS Hits FROM " + strLogFilePath + " WHERE sc-status=530 AND TO_TIMESTAMP(date,time)>TO_TIMESTAMP('" + string.Format("{0:yyyy-MM-dd HH:mm:ss}", dtbFtpSites[i].LastRead) + "', 'yyyy-MM-dd hh:mm:ss') GROUP BY c-ip";
 
                             //Build DataTable from log file
                             DT = W3CLogHelper.ParseLog<COMW3CInputContextClassClass>(strSelect, dtbFtpSites[i].SiteLogPath, strLogFileName);
@@ -182,12 +182,12 @@ namespace NorteNix.Service
                             {
                                 if (DT.Rows[j]["c-ip"] != null)
                                 {
-                                    if ((DateTime)DT.Rows[j]["date"] > dtbFtpSites[i].LastRead)
+                                    if ((DateTime)DT.Rows[j]["Last"] > dtbFtpSites[i].LastRead)
                                     {
-                                        dtbFtpSites[i].LastRead = (DateTime)DT.Rows[j]["date"];
+                                        dtbFtpSites[i].LastRead = (DateTime)DT.Rows[j]["Last"];
                                     }
 
-                                    ListHelper.AddNewEvent(IPAddress.Parse(DT.Rows[j]["c-ip"].ToString()), 3, EnmServiceTypes.MSFTP.ToString(), dtbFtpSites[i].FtpSiteName, "-", (int)DT.Rows[j]["cs-username"]);
+                                    ListHelper.AddNewEvent(IPAddress.Parse(DT.Rows[j]["c-ip"].ToString()), 3, EnmServiceTypes.MSFTP.ToString(), dtbFtpSites[i].FtpSiteName, "-", (int)DT.Rows[j]["Hits"]);
                                 }
                             }
                         }
@@ -231,7 +231,7 @@ namespace NorteNix.Service
 
                     ConfigurationElement cfgElemGlobalSite = null;
                     ConfigurationElement cfgElemSiteDefParent = siteDefaultsSection.GetChildElement("siteDefaults");
-                    var strSiteDefDir = cfgElemSiteDefParent.GetChildElement("ftpServer").GetAttributeValue("directory").ToString().Replace("%SystemDrive%", Path.GetPathRoot(Environment.SystemDirectory));
+                    var strSiteDefDir = cfgElemSiteDefParent.GetChildElement("ftpServer").GetAttributeValue("directory").ToString().Replace("%SystemDrive%", Path.GetPathRoot(Path.Combine(Environment.SystemDirectory, ".")));
 
                     if (string.IsNullOrWhiteSpace(strSiteDefDir))
                     {

@@ -1,0 +1,139 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Microsoft.Win32;
+using NorteNix.Service;
+using Xunit;
+
+namespace NorteNix.Tests
+{
+    // The IIS log watchers, each fed a configuration and a log of the day in a folder of its own, the working
+    // directory being that folder (the Windows system paths of the code are relative on Mono).
+    public class IISWatcherTests : DatabaseTest, IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "nortenix-iis-" + Guid.NewGuid().ToString("N"));
+        private readonly string oldDirectory = Environment.CurrentDirectory;
+        private readonly DateTime stamp = DateTime.Now.AddMinutes(1);
+
+        public IISWatcherTests()
+        {
+            Directory.CreateDirectory(dir);
+            Environment.CurrentDirectory = dir;
+        }
+
+        public new void Dispose()
+        {
+            Environment.CurrentDirectory = oldDirectory;
+            Directory.Delete(dir, true);
+            base.Dispose();
+        }
+
+        // Appends W3C lines "address status" at the given time, writing the header first into a new file.
+        private static void Log(string path, DateTime time, params string[] lines)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            if (!File.Exists(path))
+                File.WriteAllText(path, "#Software: Microsoft Internet Information Services 7.5\n#Version: 1.0\n#Fields: date time c-ip cs-username s-ip s-port cs-method cs-uri-stem sc-status sc-win32-status\n");
+            foreach (string line in lines)
+            {
+                string[] parts = line.Split(' ');
+                File.AppendAllText(path, time.ToString("yyyy-MM-dd HH:mm:ss") + " " + parts[0] + " admin 192.0.2.1 21 PASS *** " + parts[1] + " 1326\n");
+            }
+        }
+
+        private static bool WaitFor(Func<bool> condition)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition() && watch.ElapsedMilliseconds < 20000)
+                System.Threading.Thread.Sleep(100);
+            return condition();
+        }
+
+        private static int Events(string ip, string type)
+        {
+            return Count("SELECT COUNT(*) FROM tbEventHistory WHERE IPAddress = @p0 AND EventType = @p1", ip, type);
+        }
+
+        [Fact]
+        public void MsFtpWatcherBlocksThreeFailedLogonsAndThenReadsOnlyNewLines()
+        {
+            string logs = Path.Combine(dir, "logs"), config = Path.Combine(dir, "applicationHost.config");
+            File.WriteAllText(config, "<configuration><system.ftpServer><sites><siteDefaults><ftpServer directory=\"%SystemDrive%\\inetpub\\logs\\LogFiles\" /></siteDefaults>"
+                + "<site name=\"Alpha\" id=\"1\"><ftpServer><logFile directory=\"" + logs + "\" localTimeRollover=\"false\" /></ftpServer></site>"
+                + "<site name=\"Beta\" id=\"2\"><ftpServer><logFile directory=\"" + logs + "\" /></ftpServer></site></sites></system.ftpServer></configuration>");
+            Environment.SetEnvironmentVariable("IIS_APPHOST_CONFIG", config);
+            string today = "u_ex" + DateTime.Now.ToString("yyMMdd") + ".log";
+            Log(Path.Combine(logs, "W3SVC1", today), stamp, "203.0.113.5 530", "203.0.113.5 530", "203.0.113.6 230", "203.0.113.5 530");
+            Log(Path.Combine(logs, "W3SVC2", today), stamp, "203.0.113.7 530", "203.0.113.7 530");
+
+            MsFTPWatcher.StartFTPWatcher(true);
+            try
+            {
+                Assert.True(WaitFor(() => Events("203.0.113.5", "Blocked") == 1 && Events("203.0.113.7", "EventLog") == 1));
+                Assert.Equal(3, Count("SELECT Sayi FROM tbEventHistory WHERE IPAddress = '203.0.113.5' AND ServiceName = 'MSFTP' AND ProviderName = 'Alpha'"));
+                Assert.Equal(0, Count("SELECT COUNT(*) FROM tbEventHistory WHERE IPAddress = '203.0.113.6'"));
+                Assert.Contains("localTimeRollover=\"true\"", File.ReadAllText(config));
+
+                // one more failure: counted alone (2 + 1 < 3), not with the two already read
+                Log(Path.Combine(logs, "W3SVC2", today), stamp.AddMinutes(1), "203.0.113.7 530");
+                MsFTPWatcher.ScanFtpLog();
+                Assert.Equal(2, Events("203.0.113.7", "EventLog"));
+                Assert.Equal(0, Events("203.0.113.7", "Blocked"));
+            }
+            finally
+            {
+                MsFTPWatcher.StopFTPWatcher(true);
+            }
+        }
+
+        [Fact]
+        public void UrlScanWatcherCountsTheRequestsOfTheDayLog()
+        {
+            File.WriteAllText("inetsrv\\urlscan\\UrlScan.ini", "<add name=\"LogFileDirectory\" C:\\urlscan\\logs />\n<add name=\"logfileutccfortime\" 1 />\n");
+            string log = Path.Combine("inetpub\\logs\\LogFiles", "u_ex" + DateTime.UtcNow.ToString("yyMMdd") + ".log");
+            Directory.CreateDirectory("inetpub\\logs\\LogFiles");
+            File.WriteAllText(log, "#Fields: date time s-ip cs-method cs-uri-stem cs-uri-query s-port c-ip sc-status sc-substatus sc-win32-status\n"
+                + DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss") + " 192.0.2.10 GET /Rejected-By-UrlScan ~/admin.php 80 198.51.100.9 404 0 0\n");
+
+            URLScanWatcher.StartUrlScanWatcher(true);
+            try
+            {
+                Assert.True(WaitFor(() => Count("SELECT COUNT(*) FROM tbEventHistory WHERE IPAddress = '192.0.2.10' AND ServiceName = 'IIS' AND ProviderName = 'Detected URL Scan' AND Sayi = 404") == 1));
+                Assert.Contains("LogFileDirectory\" inetpub\\logs\\LogFiles />", File.ReadAllText("inetsrv\\urlscan\\UrlScan.ini"));
+            }
+            finally
+            {
+                URLScanWatcher.StopUrlScanWatcher(true);
+            }
+        }
+
+        [Fact]
+        public void UrlScanSetPropertyReplacesALongerOrShorterValue()
+        {
+            File.WriteAllText("inetsrv\\urlscan\\UrlScan.ini", "<add name=\"MaxUrl\" 260 />\n<add name=\"LogFileDirectory\" C:\\logs />\n");
+            URLScanWatcher.URLScanSetProperty("LogFileDirectory", "D:\\inetpub\\logs\\UrlScan");
+            URLScanWatcher.URLScanSetProperty("MaxUrl", "4");
+            Assert.Equal("<add name=\"MaxUrl\" 4 />\n<add name=\"LogFileDirectory\" D:\\inetpub\\logs\\UrlScan />\n", File.ReadAllText("inetsrv\\urlscan\\UrlScan.ini"));
+        }
+
+        [Fact]
+        public void FtpAndIisServiceInfoReadTheInetStpComponents()
+        {
+            try
+            {
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey("SOFTWARE\\Microsoft\\InetStp\\Components"))
+                    key.SetValue("FTPServer", 1);
+                Assert.True(ServiceHelper.GetFTPServiceInfo()[0].IsInstalled);
+                Assert.False(ServiceHelper.GetIISServiceInfo()[0].IsInstalled);
+
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey("SOFTWARE\\Microsoft\\InetStp\\Components"))
+                    key.SetValue("W3SVC", 1);
+                Assert.True(ServiceHelper.GetIISServiceInfo()[0].IsInstalled);
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree("SOFTWARE\\Microsoft\\InetStp", false);
+            }
+        }
+    }
+}

@@ -1,8 +1,9 @@
 // Stand-in for Log Parser 2.2 (COM library MSUtil), which cannot be had here. It reads the W3C extended log files
-// named in the query's FROM (the file name may hold wildcards; each file's "#Fields:" lines name its columns, "-" is
-// NULL) into an in-memory SQLite table and answers there the queries the watchers send: fields by name (also with '-'),
-// TO_TIMESTAMP(date,time), TO_TIMESTAMP('text','format'), MAX, COUNT, AS, WHERE, GROUP BY. Columns come typed as
-// Log Parser types them: 1 integer (status, port, byte counts), 3 string, 4 timestamp (date, time, TO_TIMESTAMP).
+// named in the query's FROM (quoted when it holds spaces; the file name may hold wildcards; each file's "#Fields:"
+// lines name its columns, "-" is NULL) into an in-memory SQLite table and answers there the queries the watchers send:
+// fields by name (also with '-'), TO_TIMESTAMP(date,time), TO_TIMESTAMP('text','format'), MAX, COUNT, AS, WHERE,
+// GROUP BY. Columns come typed as Log Parser types them: 1 integer (status, port, byte counts), 3 string, 4 timestamp
+// (date, time, TO_TIMESTAMP).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -40,13 +41,13 @@ namespace MSUtil
 
         public ILogRecordset Execute(string query, object inputFormat)
         {
-            Match m = Regex.Match(query, @"^\s*SELECT\s+(.+?)\s+FROM\s+(\[[^\]]+\]|\S+)(.*)$", Options);
+            Match m = Regex.Match(query, @"^\s*SELECT\s+(.+?)\s+FROM\s+('[^']+'|\[[^\]]+\]|\S+)(.*)$", Options);
             if (!m.Success)
                 throw new ArgumentException("Not a query: " + query);
 
             List<string> fields = new List<string>();
             List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
-            string from = m.Groups[2].Value.Trim('[', ']');
+            string from = m.Groups[2].Value.Trim('[', ']', '\'');
             string dir = Path.GetDirectoryName(from);
             foreach (string file in Directory.GetFiles(dir.Length == 0 ? "." : dir, Path.GetFileName(from)).OrderBy(f => f))
                 ReadW3C(file, fields, rows);

@@ -116,6 +116,67 @@ namespace NorteNix.Tests
             Assert.Equal("<add name=\"MaxUrl\" 4 />\n<add name=\"LogFileDirectory\" D:\\inetpub\\logs\\UrlScan />\n", File.ReadAllText("inetsrv\\urlscan\\UrlScan.ini"));
         }
 
+        // An IIS 6 FTP site and an SMTP server (where SMTPWatcher looks: under /SmtpSvc/2; ServerState 1 names a daily log).
+        private string Metabase(string logs)
+        {
+            string file = Path.Combine(dir, "MetaBase.xml");
+            File.WriteAllText(file, "<configuration xmlns=\"urn:microsoft-catalog:XML_Metabase_V64_0\"><MBProperty><IIsFtpService Location=\"/LM/MSFTPSVC\" LogFileDirectory=\"" + logs + "\" />"
+                + "<IIsFtpServer Location=\"/LM/MSFTPSVC/1\" ServerComment=\"Default FTP Site\" LogFilePeriod=\"1\" DontLog=\"TRUE\" /><IIsFtpInfo Location=\"/LM/MSFTPSVC/Info\" />"
+                + "<IIsSmtpServer Location=\"/LM/SmtpSvc/2/1\" ServerComment=\"Default SMTP Virtual Server\" LogFileDirectory=\"" + logs + "\" ServerState=\"1\" /></MBProperty></configuration>");
+            Environment.SetEnvironmentVariable("IIS_METABASE_XML", file);
+            return file;
+        }
+
+        [Fact]
+        public void Ftp6WatcherBlocksThreeFailedLogonsAndSetsTheSiteLogging()
+        {
+            string logs = Path.Combine(dir, "logs"), metabase = Metabase(logs);
+            Log(Path.Combine(logs, "MSFTPSVC1", "ex" + DateTime.UtcNow.ToString("yyMMdd") + ".log"), DateTime.UtcNow.AddMinutes(1),
+                "203.0.113.5 530", "203.0.113.5 530", "203.0.113.6 230", "203.0.113.5 530");
+
+            FTP6Watcher.StartFTPWatcher(true);
+            try
+            {
+                Assert.True(WaitFor(() => Count("SELECT COUNT(*) FROM tbEventHistory WHERE IPAddress = '203.0.113.5' AND EventType = 'Blocked' AND ProviderName = 'MSFTPSVC1' AND Sayi = 3") == 1));
+                Assert.Equal(0, Count("SELECT COUNT(*) FROM tbEventHistory WHERE IPAddress = '203.0.113.6'"));
+                string text = File.ReadAllText(metabase);
+                Assert.Contains("DontLog=\"FALSE\"", text);
+                Assert.Contains("LogExtFileDate=\"TRUE\"", text);
+                Assert.Contains("LogPluginClsid=\"{FF160663-DE82-11CF-BC0A-00AA006111E0}\"", text);
+            }
+            finally
+            {
+                FTP6Watcher.StopFTPWatcher(true);
+            }
+        }
+
+        [Fact]
+        public void IsOldFtpExistLooksForTheIis6FtpService()
+        {
+            Assert.False(FTP6Watcher.IsOldFtpExist());
+            File.WriteAllText("inetsrv\\ftpsvc2.dll", "");
+            Assert.True(FTP6Watcher.IsOldFtpExist());
+        }
+
+        [Fact]
+        public void SmtpWatcherCountsEachLoggedClientWithItsStatus()
+        {
+            string logs = Path.Combine(dir, "logs");
+            Metabase(logs);
+            Log(Path.Combine(logs, "SMTP/Default SMTP Virtual Server", "ex" + DateTime.UtcNow.ToString("yyMMdd") + ".log"), DateTime.UtcNow.AddMinutes(1), "198.51.100.21 0", "198.51.100.22 535");
+
+            SMTPWatcher.StartSMTPWatcher(true);
+            try
+            {
+                Assert.True(WaitFor(() => Events("198.51.100.22", "Blocked") == 1));
+                Assert.Equal(1, Count("SELECT COUNT(*) FROM tbEventHistory WHERE IPAddress = '198.51.100.21' AND EventType = 'EventLog' AND ServiceName = 'IIS' AND Sayi = 0"));
+            }
+            finally
+            {
+                SMTPWatcher.StopSMTPWatcher(true);
+            }
+        }
+
         [Fact]
         public void FtpAndIisServiceInfoReadTheInetStpComponents()
         {

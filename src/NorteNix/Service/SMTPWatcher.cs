@@ -53,7 +53,7 @@ namespace NorteNix.Service
 
         private static void scanSMTPLogs(object e)
         {
-            TmrWatcher.Change(-1, -1);  //Pause Timer watcher while sending
+            TmrWatcher?.Change(-1, -1);  //Pause Timer watcher while sending
             WatchSMTPLogForChanges();
 
             if (TmrWatcher == null) return;
@@ -134,7 +134,7 @@ namespace NorteNix.Service
                             FullPath = Path.Combine(effectedSites[i].SiteLogPath, LogFile);
                         }
 
-                        string Query = "FROM " + FullPath + " TO " + effectedSites[i].LastRead.ToString("yyyy-MM-dd HH:mm:ss");
+                        string Query = "SELECT c-ip, TO_TIMESTAMP(date,time) AS date-time-UTC, sc-status FROM '" + FullPath + "' WHERE TO_TIMESTAMP(date,time)>TO_TIMESTAMP('" + effectedSites[i].LastRead.ToString("yyyy-MM-dd HH:mm:ss") + "', 'yyyy-MM-dd hh:mm:ss')";
 
                         dt = W3CLogHelper.ParseLog<MSUtil.COMIISW3CInputContextClassClass>(Query, effectedSites[i].SiteLogPath, LogFile);
                         

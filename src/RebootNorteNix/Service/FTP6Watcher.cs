@@ -61,7 +61,7 @@ namespace NorteNix.Service
         private static void ScanTimerCallback(Object state)
         {
             //Prevent double execution
-            scanTimer.Change(Timeout.Infinite, Timeout.Infinite);
+            scanTimer?.Change(Timeout.Infinite, Timeout.Infinite);
             ScanFtpLog();
             //Continue execution
             if (scanTimer != null)

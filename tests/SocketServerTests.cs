@@ -9,6 +9,7 @@ using Xunit;
 namespace NorteNix.Tests
 {
     // Other programs report and block addresses through the loopback command socket.
+    [Collection("WsMidelio")]
     public class SocketServerTests : DatabaseTest, IDisposable
     {
         private readonly SocketServer server = new SocketServer();
@@ -107,7 +108,9 @@ namespace NorteNix.Tests
             // no product key: DbHelper.SyncWithServer does not sync, and says so
             Assert.False(SocketServer.SendParameterlessCommandToServer(EnmServiceCommands.SysncDataWithServer, out err));
             Assert.Equal(string.Empty, err);
-            Assert.True(SocketServer.SendParameterlessCommandToServer(EnmServiceCommands.Test, out err));
+            // with a product key it syncs with the (stand-in) web service
+            SettingsHelper.SetConfig("ProductKey", "SOCKET-SYNC");
+            Assert.True(SocketServer.SendParameterlessCommandToServer(EnmServiceCommands.SysncDataWithServer, out err));
         }
     }
 }

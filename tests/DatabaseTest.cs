@@ -2,6 +2,8 @@ using System;
 using System.Data.SqlServerCe;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using NorteNix.Service;
 using Xunit;
 
@@ -26,6 +28,16 @@ namespace NorteNix.Tests
         public void Dispose()
         {
             DbHelper.Dispose();
+        }
+
+        // A loopback port that nothing listens on now.
+        internal static int FreePort()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
         }
 
         protected static object Scalar(string sql, params object[] values)

@@ -19,10 +19,7 @@ namespace NorteNix.Tests
 
         public SmtpServer()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            Port = DatabaseTest.FreePort();
             if (Directory.Exists(maildir)) Directory.Delete(maildir, true);
             process = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-m aiosmtpd -n -l 127.0.0.1:" + Port + " -c aiosmtpd.handlers.Mailbox " + maildir) { UseShellExecute = false });
             for (int i = 0; i < 100; i++)

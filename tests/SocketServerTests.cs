@@ -16,10 +16,7 @@ namespace NorteNix.Tests
 
         public SocketServerTests()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            SettingsHelper.SetConfig("SocketServerPort", ((IPEndPoint)probe.LocalEndpoint).Port);
-            probe.Stop();
+            SettingsHelper.SetConfig("SocketServerPort", FreePort());
             SettingsHelper.SetConfig("SecurityKey", "k3yK3y12");
             LicMan.ActiveLicenseType = EnmLicenseTypes.Professional;
             Assert.True(server.StartServer());

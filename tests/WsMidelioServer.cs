@@ -21,10 +21,7 @@ namespace NorteNix.Tests
             File.Copy(Path.Combine(here, "WsMidelio.asmx"), Path.Combine(root, "WsMidelio.asmx"));
             foreach (string f in new[] { "NorteNix.WsMidelio.exe", "NorteNix.exe", "NorteNix.Stubs.dll" })
                 File.Copy(Path.Combine(here, f), Path.Combine(root, "bin", f));
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            int port = DatabaseTest.FreePort();
             host = Process.Start(new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName,
                 string.Format("bin/NorteNix.WsMidelio.exe --port {0} --address 127.0.0.1 --root {1}", port, root)) { WorkingDirectory = root, UseShellExecute = false });
             string url = "http://127.0.0.1:" + port + "/WsMidelio.asmx";

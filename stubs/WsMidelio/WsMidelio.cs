@@ -1,5 +1,5 @@
 // Stand-in for the maker's web service WsMidelio.asmx (SOAP, namespace http://tempuri.org/, document/literal),
-// called by NorteNix.pxServer.WsMidelio; hosted here on loopback by Debian's xsp4.
+// called by NorteNix.pxServer.WsMidelio; hosted here on loopback by XspHost (Debian's xsp4 cannot start on this Mono).
 // The licence methods always refuse: nothing here makes a licence.
 // SD does the sync work: it keeps what clients upload (block logs, error logs, local black lists, new firewall
 // block counts) in store.xml in the folder named by WSMIDELIO_STORE (else App_Data beside the .asmx), and answers

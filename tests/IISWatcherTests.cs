@@ -94,12 +94,14 @@ namespace NorteNix.Tests
             Directory.CreateDirectory("inetpub\\logs\\LogFiles");
             File.WriteAllText(log, "#Fields: date time s-ip cs-method cs-uri-stem cs-uri-query s-port c-ip sc-status sc-substatus sc-win32-status\n"
                 + DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss") + " 192.0.2.10 GET /Rejected-By-UrlScan ~/admin.php 80 198.51.100.9 404 0 0\n");
+            File.WriteAllText("inetsrv\\urlscan\\UrlScan.dll", "");
 
+            URLScanWatcher.OptimizeUrlScanIfInstalled();
             URLScanWatcher.StartUrlScanWatcher(true);
             try
             {
                 Assert.True(WaitFor(() => Count("SELECT COUNT(*) FROM tbEventHistory WHERE IPAddress = '192.0.2.10' AND ServiceName = 'IIS' AND ProviderName = 'Detected URL Scan' AND Sayi = 404") == 1));
-                Assert.Contains("LogFileDirectory\" inetpub\\logs\\LogFiles />", File.ReadAllText("inetsrv\\urlscan\\UrlScan.ini"));
+                Assert.Equal("<add name=\"LogFileDirectory\" inetpub\\logs\\LogFiles />\n<add name=\"logfileutccfortime\" 1 />\n", File.ReadAllText("inetsrv\\urlscan\\UrlScan.ini"));
             }
             finally
             {

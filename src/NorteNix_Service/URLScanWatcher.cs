@@ -148,7 +148,7 @@ namespace NorteNix.Service
             int StartIndex = -1;
             int EndIndex = -1;
 
-            if (!File.Exists(URLScanConfigFile)) return;
+            if (Property.Length == 0 || !File.Exists(URLScanConfigFile)) return;
 
             string OldValue = URLScanGetProperty(Property, out StartIndex, out EndIndex);
             if (StartIndex == -1 || EndIndex == -1) return;

@@ -60,11 +60,11 @@ namespace NorteNix.Tests
             string logs = Path.Combine(dir, "logs"), config = Path.Combine(dir, "applicationHost.config");
             File.WriteAllText(config, "<configuration><system.ftpServer><sites><siteDefaults><ftpServer directory=\"%SystemDrive%\\inetpub\\logs\\LogFiles\" /></siteDefaults>"
                 + "<site name=\"Alpha\" id=\"1\"><ftpServer><logFile directory=\"" + logs + "\" localTimeRollover=\"false\" /></ftpServer></site>"
-                + "<site name=\"Beta\" id=\"2\"><ftpServer><logFile directory=\"" + logs + "\" /></ftpServer></site></sites></system.ftpServer></configuration>");
+                + "<site name=\"Beta\" id=\"2\"><ftpServer><logFile directory=\"" + logs + "\" period=\"Hourly\" logExtFileFlags=\"Date, Time, ClientIP, UserName, ServerIP, Method, UriStem, FtpStatus, Win32Status\" /></ftpServer></site></sites></system.ftpServer></configuration>");
             Environment.SetEnvironmentVariable("IIS_APPHOST_CONFIG", config);
-            string today = "u_ex" + DateTime.Now.ToString("yyMMdd") + ".log";
+            string today = "u_ex" + DateTime.Now.ToString("yyMMdd") + ".log", hour = "u_ex" + DateTime.UtcNow.ToString("yyMMddHH") + ".log";
             Log(Path.Combine(logs, "W3SVC1", today), stamp, "203.0.113.5 530", "203.0.113.5 530", "203.0.113.6 230", "203.0.113.5 530");
-            Log(Path.Combine(logs, "W3SVC2", today), stamp, "203.0.113.7 530", "203.0.113.7 530");
+            Log(Path.Combine(logs, "W3SVC2", hour), stamp, "203.0.113.7 530", "203.0.113.7 530");
 
             MsFTPWatcher.StartFTPWatcher(true);
             try
@@ -73,9 +73,10 @@ namespace NorteNix.Tests
                 Assert.Equal(3, Count("SELECT Sayi FROM tbEventHistory WHERE IPAddress = '203.0.113.5' AND ServiceName = 'MSFTP' AND ProviderName = 'Alpha'"));
                 Assert.Equal(0, Count("SELECT COUNT(*) FROM tbEventHistory WHERE IPAddress = '203.0.113.6'"));
                 Assert.Contains("localTimeRollover=\"true\"", File.ReadAllText(config));
+                Assert.Contains("period=\"Hourly\"", File.ReadAllText(config));
 
                 // one more failure: counted alone (2 + 1 < 3), not with the two already read
-                Log(Path.Combine(logs, "W3SVC2", today), stamp.AddMinutes(1), "203.0.113.7 530");
+                Log(Path.Combine(logs, "W3SVC2", hour), stamp.AddMinutes(1), "203.0.113.7 530");
                 MsFTPWatcher.ScanFtpLog();
                 Assert.Equal(2, Events("203.0.113.7", "EventLog"));
                 Assert.Equal(0, Events("203.0.113.7", "Blocked"));
@@ -87,20 +88,24 @@ namespace NorteNix.Tests
         }
 
         [Fact]
-        public void UrlScanWatcherCountsTheRequestsOfTheDayLog()
+        public void UrlScanWatcherCountsTheRejectedRequestsOfEachClientOnce()
         {
             File.WriteAllText("inetsrv\\urlscan\\UrlScan.ini", "<add name=\"LogFileDirectory\" C:\\urlscan\\logs />\n<add name=\"logfileutccfortime\" 1 />\n");
             string log = Path.Combine("inetpub\\logs\\LogFiles", "u_ex" + DateTime.UtcNow.ToString("yyMMdd") + ".log");
             Directory.CreateDirectory("inetpub\\logs\\LogFiles");
             File.WriteAllText(log, "#Fields: date time s-ip cs-method cs-uri-stem cs-uri-query s-port c-ip sc-status sc-substatus sc-win32-status\n"
-                + DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss") + " 192.0.2.10 GET /Rejected-By-UrlScan ~/admin.php 80 198.51.100.9 404 0 0\n");
+                + DateTime.UtcNow.AddMinutes(1).ToString("yyyy-MM-dd HH:mm:ss") + " 192.0.2.10 GET /Rejected-By-UrlScan ~/admin.php 80 198.51.100.9 404 0 0\n"
+                + DateTime.UtcNow.AddMinutes(1).ToString("yyyy-MM-dd HH:mm:ss") + " 192.0.2.10 GET /Rejected-By-UrlScan ~/.env 80 198.51.100.9 404 0 0\n"
+                + DateTime.UtcNow.AddMinutes(1).ToString("yyyy-MM-dd HH:mm:ss") + " 192.0.2.10 GET /index.html - 80 198.51.100.8 200 0 0\n");
             File.WriteAllText("inetsrv\\urlscan\\UrlScan.dll", "");
 
             URLScanWatcher.OptimizeUrlScanIfInstalled();
             URLScanWatcher.StartUrlScanWatcher(true);
             try
             {
-                Assert.True(WaitFor(() => Count("SELECT COUNT(*) FROM tbEventHistory WHERE IPAddress = '192.0.2.10' AND ServiceName = 'IIS' AND ProviderName = 'Detected URL Scan' AND Sayi = 404") == 1));
+                Assert.True(WaitFor(() => Count("SELECT COUNT(*) FROM tbEventHistory WHERE IPAddress = '198.51.100.9' AND ServiceName = 'IIS' AND ProviderName = 'Detected URL Scan' AND Sayi = 2") == 1));
+                URLScanWatcher.ScanUrlScanLog();
+                Assert.Equal(1, Count("SELECT COUNT(*) FROM tbEventHistory"));
                 Assert.Equal("<add name=\"LogFileDirectory\" inetpub\\logs\\LogFiles />\n<add name=\"logfileutccfortime\" 1 />\n", File.ReadAllText("inetsrv\\urlscan\\UrlScan.ini"));
             }
             finally
@@ -118,13 +123,13 @@ namespace NorteNix.Tests
             Assert.Equal("<add name=\"MaxUrl\" 4 />\n<add name=\"LogFileDirectory\" D:\\inetpub\\logs\\UrlScan />\n", File.ReadAllText("inetsrv\\urlscan\\UrlScan.ini"));
         }
 
-        // An IIS 6 FTP site and an SMTP server (where SMTPWatcher looks: under /SmtpSvc/2; ServerState 1 names a daily log).
+        // Two IIS 6 FTP sites and a started SMTP server, each logging daily.
         private string Metabase(string logs)
         {
             string file = Path.Combine(dir, "MetaBase.xml");
             File.WriteAllText(file, "<configuration xmlns=\"urn:microsoft-catalog:XML_Metabase_V64_0\"><MBProperty><IIsFtpService Location=\"/LM/MSFTPSVC\" LogFileDirectory=\"" + logs + "\" />"
-                + "<IIsFtpServer Location=\"/LM/MSFTPSVC/1\" ServerComment=\"Default FTP Site\" LogFilePeriod=\"1\" DontLog=\"TRUE\" /><IIsFtpInfo Location=\"/LM/MSFTPSVC/Info\" />"
-                + "<IIsSmtpServer Location=\"/LM/SmtpSvc/2/1\" ServerComment=\"Default SMTP Virtual Server\" LogFileDirectory=\"" + logs + "\" ServerState=\"1\" /></MBProperty></configuration>");
+                + "<IIsFtpServer Location=\"/LM/MSFTPSVC/1\" ServerComment=\"Default FTP Site\" LogFilePeriod=\"1\" DontLog=\"TRUE\" /><IIsFtpServer Location=\"/LM/MSFTPSVC/2\" LogFilePeriod=\"1\" /><IIsFtpInfo Location=\"/LM/MSFTPSVC/Info\" />"
+                + "<IIsSmtpServer Location=\"/LM/SmtpSvc/1\" ServerComment=\"Default SMTP Virtual Server\" LogFileDirectory=\"" + logs + "\" LogFilePeriod=\"1\" ServerState=\"2\" /></MBProperty></configuration>");
             Environment.SetEnvironmentVariable("IIS_METABASE_XML", file);
             return file;
         }
@@ -133,13 +138,14 @@ namespace NorteNix.Tests
         public void Ftp6WatcherBlocksThreeFailedLogonsAndSetsTheSiteLogging()
         {
             string logs = Path.Combine(dir, "logs"), metabase = Metabase(logs);
-            Log(Path.Combine(logs, "MSFTPSVC1", "ex" + DateTime.UtcNow.ToString("yyMMdd") + ".log"), DateTime.UtcNow.AddMinutes(1),
+            Log(Path.Combine(logs, "MSFTPSVC1", "ex" + DateTime.UtcNow.ToString("yyMMdd") + ".log"), DateTime.UtcNow.AddMinutes(1), "- 530");
+            Log(Path.Combine(logs, "MSFTPSVC2", "ex" + DateTime.UtcNow.ToString("yyMMdd") + ".log"), DateTime.UtcNow.AddMinutes(1),
                 "203.0.113.5 530", "203.0.113.5 530", "203.0.113.6 230", "203.0.113.5 530");
 
             FTP6Watcher.StartFTPWatcher(true);
             try
             {
-                Assert.True(WaitFor(() => Count("SELECT COUNT(*) FROM tbEventHistory WHERE IPAddress = '203.0.113.5' AND EventType = 'Blocked' AND ProviderName = 'MSFTPSVC1' AND Sayi = 3") == 1));
+                Assert.True(WaitFor(() => Count("SELECT COUNT(*) FROM tbEventHistory WHERE IPAddress = '203.0.113.5' AND EventType = 'Blocked' AND ProviderName = 'MSFTPSVC2' AND Sayi = 3") == 1));
                 Assert.Equal(0, Count("SELECT COUNT(*) FROM tbEventHistory WHERE IPAddress = '203.0.113.6'"));
                 string text = File.ReadAllText(metabase);
                 Assert.Contains("DontLog=\"FALSE\"", text);
@@ -161,17 +167,17 @@ namespace NorteNix.Tests
         }
 
         [Fact]
-        public void SmtpWatcherCountsEachLoggedClientWithItsStatus()
+        public void SmtpWatcherBlocksThreeFailedAuthentications()
         {
             string logs = Path.Combine(dir, "logs");
             Metabase(logs);
-            Log(Path.Combine(logs, "SMTP/Default SMTP Virtual Server", "ex" + DateTime.UtcNow.ToString("yyMMdd") + ".log"), DateTime.UtcNow.AddMinutes(1), "198.51.100.21 0", "198.51.100.22 535");
+            Log(Path.Combine(logs, "SMTP/Default SMTP Virtual Server", "ex" + DateTime.UtcNow.ToString("yyMMdd") + ".log"), DateTime.UtcNow.AddMinutes(1), "198.51.100.21 250", "198.51.100.22 535", "198.51.100.22 535", "198.51.100.22 535");
 
             SMTPWatcher.StartSMTPWatcher(true);
             try
             {
-                Assert.True(WaitFor(() => Events("198.51.100.22", "Blocked") == 1));
-                Assert.Equal(1, Count("SELECT COUNT(*) FROM tbEventHistory WHERE IPAddress = '198.51.100.21' AND EventType = 'EventLog' AND ServiceName = 'IIS' AND Sayi = 0"));
+                Assert.True(WaitFor(() => Count("SELECT COUNT(*) FROM tbEventHistory WHERE IPAddress = '198.51.100.22' AND EventType = 'Blocked' AND ServiceName = 'IIS' AND Sayi = 3") == 1));
+                Assert.Equal(0, Count("SELECT COUNT(*) FROM tbEventHistory WHERE IPAddress = '198.51.100.21'"));
             }
             finally
             {

@@ -12,7 +12,7 @@ namespace NorteNix.Tests
     public class LogWatcherTests : DatabaseTest, IDisposable
     {
         private const string Attacker = "203.0.113.9";
-        private const string Failure = "0x4010000000000000";
+        private const string Failure = "0x8010000000000000";
         private const string Success = "0x8020000000000000";
         private readonly string dir = Path.Combine(Path.GetTempPath(), "nortenix-events-" + Guid.NewGuid().ToString("N"));
         private int files = 0;

@@ -225,29 +225,29 @@ namespace NorteNix.Service
             }
 
             filter = string.Concat(
-                  "select cs-uri-stem, s-ip, sc-status, sc-substatus, sc-win32-status, date, time from ",
+                  "SELECT c-ip, MAX(TO_TIMESTAMP(date,time)) AS Last, COUNT(c-ip) AS Hits FROM ",
                   LogFilePath,
-                  @" where date >= '",
-                  dateLastLogScan.ToString("yyyy-MM-dd"),
-                  @"'");
+                  @" WHERE sc-status=404 AND TO_TIMESTAMP(date,time)>TO_TIMESTAMP('",
+                  dateLastLogScan.ToString("yyyy-MM-dd HH:mm:ss"),
+                  @"', 'yyyy-MM-dd hh:mm:ss') GROUP BY c-ip");
 
             dt = W3CLogHelper.ParseLog<COMW3CInputContextClassClass>(filter, LogDir, filename);
             try
             {
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    if (dt.Rows[i]["date"] != null)
+                    if (dt.Rows[i]["c-ip"] != null)
                     {
-                        if (((DateTime)dt.Rows[i]["date"]) > dateLastLogScan)
-                            dateLastLogScan = (DateTime)dt.Rows[i]["date"];
+                        if (((DateTime)dt.Rows[i]["Last"]) > dateLastLogScan)
+                            dateLastLogScan = (DateTime)dt.Rows[i]["Last"];
 
                         ListHelper.AddNewEvent(
-                                                    IPAddress.Parse(dt.Rows[i]["s-ip"].ToString()),
+                                                    IPAddress.Parse(dt.Rows[i]["c-ip"].ToString()),
                                                     4,
                                                     EnmServiceTypes.IIS.ToString(),
                                                     "Detected URL Scan",
                                                     string.Empty,
-                                                    (int)dt.Rows[i]["sc-status"]);
+                                                    (int)dt.Rows[i]["Hits"]);
                     }
                 }
             }

@@ -17,7 +17,7 @@ namespace NorteNix.Service
         static EventLogWatcher log_watcher = null;
         static EventLogReader log_reader = null;
         static NorteNix.Data.DsRule ClassTable = new NorteNix.Data.DsRule();
-        static long AUDIT_FAILURE_EVENT = long.Parse("0x4010000000000000".Substring(2), NumberStyles.AllowHexSpecifier);
+        static long AUDIT_FAILURE_EVENT = long.Parse("0x8010000000000000".Substring(2), NumberStyles.AllowHexSpecifier);
         static long AUDIT_SUCCESS_EVENT = long.Parse("0x8020000000000000".Substring(2), NumberStyles.AllowHexSpecifier);
 
 
@@ -26,12 +26,12 @@ namespace NorteNix.Service
         public static bool StartLogWatcher()
         {
             StringBuilder sbQuery = new StringBuilder("*[");
-            sbQuery.Append("(System[EventID=");
-            sbQuery.Append(AUDIT_SUCCESS_EVENT.ToString());
-            sbQuery.Append("]) or ");
-            sbQuery.Append("(System[EventID=");
-            sbQuery.Append(AUDIT_FAILURE_EVENT.ToString());
-            sbQuery.Append("])and");
+            sbQuery.Append("(System[band(Keywords,");
+            sbQuery.Append((AUDIT_SUCCESS_EVENT & long.MaxValue).ToString());
+            sbQuery.Append(")]) or ");
+            sbQuery.Append("(System[band(Keywords,");
+            sbQuery.Append((AUDIT_FAILURE_EVENT & long.MaxValue).ToString());
+            sbQuery.Append(")]) and ");
             sbQuery.Append("System/Provider/@Name='Microsoft-Windows-Security-Auditing'");
             sbQuery.Append(" and(EventData/Data[@Name='WorkstationName']!='-')");
             sbQuery.Append(" and(EventData/Data[@Name='IpAddress']!='-')");
@@ -267,7 +267,7 @@ namespace NorteNix.Service
             {
                 return false;
             }
-            WorkStation = EvntXmlData.Substring(temp1, temp2 - temp1).Replace("-", string.Empty).Replace("\"", string.Empty).Replace("\'", string.Empty).Trim();
+            WorkStation = EvntXmlData.Substring(temp1, temp2 - temp1).Replace("\"", string.Empty).Replace("\'", string.Empty).Trim().Trim('-');
             if (string.IsNullOrWhiteSpace(WorkStation))
             {
                 return false;

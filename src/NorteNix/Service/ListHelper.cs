@@ -291,53 +291,56 @@ namespace NorteNix.Service
                     IList<String> ipArray = null;
                     for (int i = 0; i < dsList.tbWhiteList.Count; i++)
                     {
-                        //IP - korumalı rakamlar ve / korumasız rakamlar kullanılarak randge tanımlanirsa
-                        if (dsList.tbWhiteList[i].IPorRange.Contains("=="))
+                        try
                         {
-                            var splittedString = dsList.tbWhiteList[i].IPorRange.Split(("==").ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                            for (int j = 0; j < splittedString.Length; j++)
+                            //IP - korumalı rakamlar ve / korumasız rakamlar kullanılarak randge tanımlanirsa
+                            if (dsList.tbWhiteList[i].IPorRange.Contains("=="))
                             {
-                                //IP-protecteddan sonrası rangedır tespit edilir ve range yordamı kullanarak eklenir
-                                if (splittedString[j].Contains("/"))
+                                var splittedString = dsList.tbWhiteList[i].IPorRange.Split(("==").ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                                for (int j = 0; j < splittedString.Length; j++)
                                 {
-                                    ipArray = IPHelper.GetIPRange(splittedString[j]);
-                                    for (int k = 0; k < ipArray.Count; k++)
+                                    //IP-protecteddan sonrası rangedır tespit edilir ve range yordamı kullanarak eklenir
+                                    if (splittedString[j].Contains("/"))
                                     {
-                                        if (WhiteListExtracted.FindByIPAddress(ipArray[k]) == null)
-                                            WhiteListExtracted.AddtbExtractedWhiteListRow(ipArray[k], dsList.tbWhiteList[i].RecordNo);
+                                        ipArray = IPHelper.GetIPRange(splittedString[j]);
+                                        for (int k = 0; k < ipArray.Count; k++)
+                                        {
+                                            if (WhiteListExtracted.FindByIPAddress(ipArray[k]) == null)
+                                                WhiteListExtracted.AddtbExtractedWhiteListRow(ipArray[k], dsList.tbWhiteList[i].RecordNo);
+                                        }
+
                                     }
-
-                                }
-                                else
-                                {
-                                    //İP-korumalı Farklı durumda
-                                    if (WhiteListExtracted.FindByIPAddress(splittedString[j]) == null)
-                                        WhiteListExtracted.AddtbExtractedWhiteListRow(splittedString[j], dsList.tbWhiteList[i].RecordNo);
+                                    else
+                                    {
+                                        //İP-korumalı Farklı durumda
+                                        if (WhiteListExtracted.FindByIPAddress(splittedString[j]) == null)
+                                            WhiteListExtracted.AddtbExtractedWhiteListRow(splittedString[j], dsList.tbWhiteList[i].RecordNo);
+                                    }
                                 }
                             }
-                        }
-                        else if (dsList.tbWhiteList[i].IPorRange.Contains("/"))
-                        {
-                            //IP-protectsız range
-                            ipArray = IPHelper.GetIPRange(dsList.tbWhiteList[i].IPorRange);
-                            for (int k = 0; k < ipArray.Count; k++)
+                            else if (dsList.tbWhiteList[i].IPorRange.Contains("/"))
                             {
-                                if (WhiteListExtracted.FindByIPAddress(ipArray[k]) == null)
-                                    WhiteListExtracted.AddtbExtractedWhiteListRow(ipArray[k], dsList.tbWhiteList[i].RecordNo);
-                            }
+                                //IP-protectsız range
+                                ipArray = IPHelper.GetIPRange(dsList.tbWhiteList[i].IPorRange);
+                                for (int k = 0; k < ipArray.Count; k++)
+                                {
+                                    if (WhiteListExtracted.FindByIPAddress(ipArray[k]) == null)
+                                        WhiteListExtracted.AddtbExtractedWhiteListRow(ipArray[k], dsList.tbWhiteList[i].RecordNo);
+                                }
 
+                            }
+                            else
+                            {
+                                if (WhiteListExtracted.FindByIPAddress(dsList.tbWhiteList[i].IPorRange) == null)
+                                    WhiteListExtracted.AddtbExtractedWhiteListRow(dsList.tbWhiteList[i].IPorRange, dsList.tbWhiteList[i].RecordNo);
+                            }
                         }
-                        else
+                        catch (Exception ex)
                         {
-                            if (WhiteListExtracted.FindByIPAddress(dsList.tbWhiteList[i].IPorRange) == null)
-                                WhiteListExtracted.AddtbExtractedWhiteListRow(dsList.tbWhiteList[i].IPorRange, dsList.tbWhiteList[i].RecordNo);
+                            LogManager.WriteLog(LogDomain, "ExtractWhiteList", ex.Message, System.Diagnostics.EventLogEntryType.Error);
                         }
                     }
                     WhiteListExtracted.AcceptChanges();
-                }
-                catch (Exception ex)
-                {
-                    LogManager.WriteLog(LogDomain, "ExtractWhiteList", ex.Message, System.Diagnostics.EventLogEntryType.Error);
                 }
                 finally
                 {

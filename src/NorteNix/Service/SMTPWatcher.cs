@@ -134,7 +134,7 @@ namespace NorteNix.Service
                             FullPath = Path.Combine(effectedSites[i].SiteLogPath, LogFile);
                         }
 
-                        string Query = "SELECT c-ip, TO_TIMESTAMP(date,time) AS date-time-UTC, sc-status FROM '" + FullPath + "' WHERE TO_TIMESTAMP(date,time)>TO_TIMESTAMP('" + effectedSites[i].LastRead.ToString("yyyy-MM-dd HH:mm:ss") + "', 'yyyy-MM-dd hh:mm:ss')";
+                        string Query = "SELECT c-ip, MAX(TO_TIMESTAMP(date,time)) AS date-time-UTC, COUNT(c-ip) AS Hits FROM '" + FullPath + "' WHERE sc-status=535 AND TO_TIMESTAMP(date,time)>TO_TIMESTAMP('" + effectedSites[i].LastRead.ToString("yyyy-MM-dd HH:mm:ss") + "', 'yyyy-MM-dd hh:mm:ss') GROUP BY c-ip";
 
                         dt = W3CLogHelper.ParseLog<MSUtil.COMIISW3CInputContextClassClass>(Query, effectedSites[i].SiteLogPath, LogFile);
                         
@@ -151,7 +151,7 @@ namespace NorteNix.Service
                                 ListHelper.AddNewEvent(IPAddress.Parse(dt.Rows[j]["c-ip"].ToString()), 
                                     (int)EnmSecurePackageType.Ftp, EnmServiceTypes.IIS.ToString(), 
                                     "cs-username", 
-                                    "c-ip", (int)dt.Rows[j]["sc-status"]);
+                                    "c-ip", (int)dt.Rows[j]["Hits"]);
                             }
                         }
                     }
@@ -186,7 +186,7 @@ namespace NorteNix.Service
             
             try
             {
-                smtpServer = new DirectoryEntry("IIS://" + System.Environment.MachineName + "/SmtpSvc/2");
+                smtpServer = new DirectoryEntry("IIS://" + System.Environment.MachineName + "/SmtpSvc");
 
                 foreach (DirectoryEntry virtualDir in smtpServer.Children)
                 {
@@ -194,7 +194,7 @@ namespace NorteNix.Service
                     {
                         SiteName = "SMTP/" + virtualDir.InvokeGet("ServerComment").ToString();
                         LogPath = Path.Combine(virtualDir.InvokeGet("LogFileDirectory").ToString(), SiteName);
-                        status = (EnmSiteStatus)(virtualDir.InvokeGet("ServerState") != null ? (int)virtualDir.InvokeGet("ServerState") : (int)EnmSiteStatus.Stopped);
+                        status = (EnmSiteStatus)(virtualDir.InvokeGet("LogFilePeriod") != null ? (int)virtualDir.InvokeGet("LogFilePeriod") : (int)EnmLogPeriod.Daily);
                         IsDeleted = false;
 
                         effectedSites.AddtbFtpSitesRow(SiteName, LogPath, IsDeleted ? localDate : gmtDate, IsDeleted, (byte)status, null);

@@ -115,9 +115,9 @@ namespace NorteNix.Service
 
             try
             {
-                try
+                for (int siteIndex = 0; siteIndex < ftpSites.Count; siteIndex++)
                 {
-                    for (int siteIndex = 0; siteIndex < ftpSites.Count; siteIndex++)
+                    try
                     {
                         if (Directory.Exists(ftpSites[siteIndex].SiteLogPath))
                         {
@@ -175,10 +175,10 @@ namespace NorteNix.Service
                             }
                         }
                     }
-                }
-                catch (Exception ex)
-                {
-                    LogManager.WriteLog(logSource, NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89770), ex.Message, EventLogEntryType.Error);
+                    catch (Exception ex)
+                    {
+                        LogManager.WriteLog(logSource, NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89770), ex.Message, EventLogEntryType.Error);
+                    }
                 }
             }
             finally

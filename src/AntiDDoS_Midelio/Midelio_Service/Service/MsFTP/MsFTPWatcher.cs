@@ -282,7 +282,7 @@ namespace NorteNix.Service
                                     blnFlush = true;
                                 }
 
-                                enmLogFileFormat = (EnmFtpLogPeriods)(cfgElemGlobalLog.GetAttributeValue("logExtFileFlags") != null ? (int)cfgElemGlobalLog.GetAttributeValue("logExtFileFlags") : 1);
+                                enmLogFileFormat = (EnmFtpLogPeriods)(cfgElemGlobalLog.GetAttributeValue("period") != null ? (int)cfgElemGlobalLog.GetAttributeValue("period") : 1);
                                 blnLocalTime = cfgElemGlobalLog.GetAttributeValue("localTimeRollover") != null && (bool)cfgElemGlobalLog.GetAttributeValue("localTimeRollover");
 
                                 var intLogPeriod = 0;
@@ -292,7 +292,7 @@ namespace NorteNix.Service
                                     intLogPeriod = (int)cfgElemGlobalLog.GetAttributeValue("period");
 
                                     //If period not hourly, daily, weekly or monthly, shift it
-                                    if (intLogPeriod != 2 && intLogPeriod != 3 && intLogPeriod != 6 && intLogPeriod != 7)
+                                    if (intLogPeriod != 1 && intLogPeriod != 2 && intLogPeriod != 3 && intLogPeriod != 4)
                                     {
                                         cfgElemGlobalLog.SetAttributeValue("period", intLogPeriod + 2);
                                         blnFlush = true;

@@ -1,4 +1,4 @@
-// The program's string table: Protection.StringTable.Get(id) (and its other name, NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49) answer the literal stored at byte offset id.
+// The program's string table: StringTable.Get(id) answers the literal stored at byte offset id.
 using System.Collections.Generic;
 
 namespace Protection

@@ -23,13 +23,13 @@ namespace ProxyRuntime
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DelegateFieldBinder()
         {
-            Protection.ModuleInitializer.Initialize();
+            NorteNix.RuntimeInitializer.Initialize();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         static DelegateFieldBinder()
         {
-            Protection.ModuleInitializer.Initialize();
+            NorteNix.RuntimeInitializer.Initialize();
             manifestModule = typeof(DelegateFieldBinder).Assembly.ManifestModule;
         }
 

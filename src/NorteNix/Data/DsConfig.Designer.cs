@@ -116,72 +116,72 @@ namespace NorteNix.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
             internal void InitVars() {
-                this.k8aYgKGHn = base.Columns["IsRequirePassword"];
-                this.BeJtoKMa7 = base.Columns["UserPassword"];
-                this.Cuook7Peo = base.Columns["IsMinimizeToTray"];
-                this.kDpqvHjit = base.Columns["ThemeName"];
-                this.vO3CSFHEg = base.Columns["IsGlobalBlackListActive"];
-                this.W2GbwFpuX = base.Columns["LastGlobalBlackListUpdateDate"];
-                this.ovkOnKVke = base.Columns["IsDailyReport"];
-                this.KJ5cItQQA = base.Columns["IsWeeklyReport"];
-                this.BN5MxpO16 = base.Columns["ReportSendTime"];
-                this.qCL4fnnmx = base.Columns["MailSmtpServer"];
-                this.sNCgP0p1F = base.Columns["MailSmtpPort"];
-                this.Bq0rZuWK1 = base.Columns["MailIsSSL"];
-                this.Qbw7ZZLB6 = base.Columns["MailUserName"];
-                this.meZv8Yt3D = base.Columns["MailPassword"];
-                this.za4WZJSKI = base.Columns["MailSenderName"];
-                this.K75XZ88XZ = base.Columns["ReportRecieverMailAddress"];
-                this.AoQJsGAs6 = base.Columns["IsSendMailWhenServiceStopped"];
-                this.QMVNJOVU8 = base.Columns["IsShowSuperTooltips"];
-                this.kH6HeNXGG = base.Columns["FailBlockCount"];
-                this.htVLxkVKg = base.Columns["ClearAllEventsDay"];
-                this.GxRkcUx8b = base.Columns["ClearBlockLogMonths"];
-                this.WfK6UDwqk = base.Columns["RecordId"];
-                this.JpNRTDGnx = base.Columns["BlockHours"];
-                this.nTxAVOXam = base.Columns["AutoBlackListCount"];
-                this.VrLmkfhWE = base.Columns["AutoResetCounterHours"];
-                this.eKw5R3RRF = base.Columns["IsSendMailWhenBlocked"];
-                this.wIW0aQAvb = base.Columns["LastDailyMailDate"];
-                this.kKulLCMSs = base.Columns["LastWeeklyMailDate"];
-                this.rx2302bIW = base.Columns["WeeklyMailStartDay"];
-                this.LMhpjkjXL = base.Columns["SocketServerPort"];
-                this.fXE1Qi8vw = base.Columns["SecurityKey"];
-                this.xYZjChRQC = base.Columns["SenderMailAddress"];
-                this.O9k9hJT8Z = base.Columns["IsURLScanProtectionOn"];
-                this.HhwPb7WEY = base.Columns["CustomerId"];
-                this.M5NGUZAuE = base.Columns["ProductKey"];
-                this.EqmUIr12v = base.Columns["IsTrial"];
-                this.RvFxq0WhO = base.Columns["TrialStartDate"];
-                this.iW3TbyKV5 = base.Columns["TrialEndDate"];
-                this.JVdnAedwG = base.Columns["FtpLogScanPeriod"];
-                this.Rv4ISwLFP = base.Columns["UrlScanLogScanPeriod"];
-                this.n5JeZtHyJ = base.Columns["IsAutoStartFirewall"];
-                this.TgOFG1QSZ = base.Columns["IsAddWhiteListedEventHistory"];
-                this.JsqSD09OQ = base.Columns["IsAuditOnlyMode"];
-                this.padB7k2VR = base.Columns["IsSendErrorReport"];
-                this.kaowXquBY = base.Columns["IsSendFails"];
-                this.fvLD2E1pc = base.Columns["IsOp1"];
-                this.NRrKSM14w = base.Columns["IsOp2"];
-                this.zeBaUa6YA = base.Columns["IsOp3"];
-                this.vAO8xO7H5 = base.Columns["IsOp4"];
-                this.gOXzlT4W2 = base.Columns["IsOp5"];
-                this.NHQdhS6LPM = base.Columns["DtOp1"];
-                this.Fyrdd6YGyJ = base.Columns["DtOp2"];
-                this.SxTdyP9UsM = base.Columns["DtOp3"];
-                this.xicdZQr6ug = base.Columns["DtOp4"];
-                this.MUYdu98FFD = base.Columns["DtOp5"];
-                this.wOydER3vcN = base.Columns["StrOp1"];
-                this.GsCd2qqVB5 = base.Columns["StrOp2"];
-                this.xVtdfer0qW = base.Columns["StrOp3"];
-                this.IxEdiEc8Ja = base.Columns["StrOp4"];
-                this.tmgdsgCmD8 = base.Columns["StrOp5"];
-                this.eiYdVfgEfC = base.Columns["IntOp1"];
-                this.ySYdQUx1Xf = base.Columns["IntOp2"];
-                this.iwNdY3IwR0 = base.Columns["IntOp3"];
-                this.NsUdtfRWb9 = base.Columns["IntOp4"];
-                this.RZhdoiJNW3 = base.Columns["IntOp5"];
-                this.jjudqwVSF6 = base.Columns["LastSendFirewallBlockLogDate"];
+                this.columnIsRequirePassword = base.Columns["IsRequirePassword"];
+                this.columnUserPassword = base.Columns["UserPassword"];
+                this.columnIsMinimizeToTray = base.Columns["IsMinimizeToTray"];
+                this.columnThemeName = base.Columns["ThemeName"];
+                this.columnIsGlobalBlackListActive = base.Columns["IsGlobalBlackListActive"];
+                this.columnLastGlobalBlackListUpdateDate = base.Columns["LastGlobalBlackListUpdateDate"];
+                this.columnIsDailyReport = base.Columns["IsDailyReport"];
+                this.columnIsWeeklyReport = base.Columns["IsWeeklyReport"];
+                this.columnReportSendTime = base.Columns["ReportSendTime"];
+                this.columnMailSmtpServer = base.Columns["MailSmtpServer"];
+                this.columnMailSmtpPort = base.Columns["MailSmtpPort"];
+                this.columnMailIsSSL = base.Columns["MailIsSSL"];
+                this.columnMailUserName = base.Columns["MailUserName"];
+                this.columnMailPassword = base.Columns["MailPassword"];
+                this.columnMailSenderName = base.Columns["MailSenderName"];
+                this.columnReportRecieverMailAddress = base.Columns["ReportRecieverMailAddress"];
+                this.columnIsSendMailWhenServiceStopped = base.Columns["IsSendMailWhenServiceStopped"];
+                this.columnIsShowSuperTooltips = base.Columns["IsShowSuperTooltips"];
+                this.columnFailBlockCount = base.Columns["FailBlockCount"];
+                this.columnClearAllEventsDay = base.Columns["ClearAllEventsDay"];
+                this.columnClearBlockLogMonths = base.Columns["ClearBlockLogMonths"];
+                this.columnRecordId = base.Columns["RecordId"];
+                this.columnBlockHours = base.Columns["BlockHours"];
+                this.columnAutoBlackListCount = base.Columns["AutoBlackListCount"];
+                this.columnAutoResetCounterHours = base.Columns["AutoResetCounterHours"];
+                this.columnIsSendMailWhenBlocked = base.Columns["IsSendMailWhenBlocked"];
+                this.columnLastDailyMailDate = base.Columns["LastDailyMailDate"];
+                this.columnLastWeeklyMailDate = base.Columns["LastWeeklyMailDate"];
+                this.columnWeeklyMailStartDay = base.Columns["WeeklyMailStartDay"];
+                this.columnSocketServerPort = base.Columns["SocketServerPort"];
+                this.columnSecurityKey = base.Columns["SecurityKey"];
+                this.columnSenderMailAddress = base.Columns["SenderMailAddress"];
+                this.columnIsURLScanProtectionOn = base.Columns["IsURLScanProtectionOn"];
+                this.columnCustomerId = base.Columns["CustomerId"];
+                this.columnProductKey = base.Columns["ProductKey"];
+                this.columnIsTrial = base.Columns["IsTrial"];
+                this.columnTrialStartDate = base.Columns["TrialStartDate"];
+                this.columnTrialEndDate = base.Columns["TrialEndDate"];
+                this.columnFtpLogScanPeriod = base.Columns["FtpLogScanPeriod"];
+                this.columnUrlScanLogScanPeriod = base.Columns["UrlScanLogScanPeriod"];
+                this.columnIsAutoStartFirewall = base.Columns["IsAutoStartFirewall"];
+                this.columnIsAddWhiteListedEventHistory = base.Columns["IsAddWhiteListedEventHistory"];
+                this.columnIsAuditOnlyMode = base.Columns["IsAuditOnlyMode"];
+                this.columnIsSendErrorReport = base.Columns["IsSendErrorReport"];
+                this.columnIsSendFails = base.Columns["IsSendFails"];
+                this.columnIsOp1 = base.Columns["IsOp1"];
+                this.columnIsOp2 = base.Columns["IsOp2"];
+                this.columnIsOp3 = base.Columns["IsOp3"];
+                this.columnIsOp4 = base.Columns["IsOp4"];
+                this.columnIsOp5 = base.Columns["IsOp5"];
+                this.columnDtOp1 = base.Columns["DtOp1"];
+                this.columnDtOp2 = base.Columns["DtOp2"];
+                this.columnDtOp3 = base.Columns["DtOp3"];
+                this.columnDtOp4 = base.Columns["DtOp4"];
+                this.columnDtOp5 = base.Columns["DtOp5"];
+                this.columnStrOp1 = base.Columns["StrOp1"];
+                this.columnStrOp2 = base.Columns["StrOp2"];
+                this.columnStrOp3 = base.Columns["StrOp3"];
+                this.columnStrOp4 = base.Columns["StrOp4"];
+                this.columnStrOp5 = base.Columns["StrOp5"];
+                this.columnIntOp1 = base.Columns["IntOp1"];
+                this.columnIntOp2 = base.Columns["IntOp2"];
+                this.columnIntOp3 = base.Columns["IntOp3"];
+                this.columnIntOp4 = base.Columns["IntOp4"];
+                this.columnIntOp5 = base.Columns["IntOp5"];
+                this.columnLastSendFirewallBlockLogDate = base.Columns["LastSendFirewallBlockLogDate"];
             }
         }
     }
@@ -202,207 +202,207 @@ namespace NorteNix.Data {
         public tbServiceInfoDataTable tbServiceInfo { get { return this.tabletbServiceInfo; } }
 
         public partial class tbProgramConfigDataTable : TypedTableBase<tbProgramConfigRow> {
-            internal DataColumn k8aYgKGHn;
-            internal DataColumn BeJtoKMa7;
-            internal DataColumn Cuook7Peo;
-            internal DataColumn kDpqvHjit;
-            internal DataColumn vO3CSFHEg;
-            internal DataColumn W2GbwFpuX;
-            internal DataColumn ovkOnKVke;
-            internal DataColumn KJ5cItQQA;
-            internal DataColumn BN5MxpO16;
-            internal DataColumn qCL4fnnmx;
-            internal DataColumn sNCgP0p1F;
-            internal DataColumn Bq0rZuWK1;
-            internal DataColumn Qbw7ZZLB6;
-            internal DataColumn meZv8Yt3D;
-            internal DataColumn za4WZJSKI;
-            internal DataColumn K75XZ88XZ;
-            internal DataColumn AoQJsGAs6;
-            internal DataColumn QMVNJOVU8;
-            internal DataColumn kH6HeNXGG;
-            internal DataColumn htVLxkVKg;
-            internal DataColumn GxRkcUx8b;
-            internal DataColumn WfK6UDwqk;
-            internal DataColumn JpNRTDGnx;
-            internal DataColumn nTxAVOXam;
-            internal DataColumn VrLmkfhWE;
-            internal DataColumn eKw5R3RRF;
-            internal DataColumn wIW0aQAvb;
-            internal DataColumn kKulLCMSs;
-            internal DataColumn rx2302bIW;
-            internal DataColumn LMhpjkjXL;
-            internal DataColumn fXE1Qi8vw;
-            internal DataColumn xYZjChRQC;
-            internal DataColumn O9k9hJT8Z;
-            internal DataColumn HhwPb7WEY;
-            internal DataColumn M5NGUZAuE;
-            internal DataColumn EqmUIr12v;
-            internal DataColumn RvFxq0WhO;
-            internal DataColumn iW3TbyKV5;
-            internal DataColumn JVdnAedwG;
-            internal DataColumn Rv4ISwLFP;
-            internal DataColumn n5JeZtHyJ;
-            internal DataColumn TgOFG1QSZ;
-            internal DataColumn JsqSD09OQ;
-            internal DataColumn padB7k2VR;
-            internal DataColumn kaowXquBY;
-            internal DataColumn fvLD2E1pc;
-            internal DataColumn NRrKSM14w;
-            internal DataColumn zeBaUa6YA;
-            internal DataColumn vAO8xO7H5;
-            internal DataColumn gOXzlT4W2;
-            internal DataColumn NHQdhS6LPM;
-            internal DataColumn Fyrdd6YGyJ;
-            internal DataColumn SxTdyP9UsM;
-            internal DataColumn xicdZQr6ug;
-            internal DataColumn MUYdu98FFD;
-            internal DataColumn wOydER3vcN;
-            internal DataColumn GsCd2qqVB5;
-            internal DataColumn xVtdfer0qW;
-            internal DataColumn IxEdiEc8Ja;
-            internal DataColumn tmgdsgCmD8;
-            internal DataColumn eiYdVfgEfC;
-            internal DataColumn ySYdQUx1Xf;
-            internal DataColumn iwNdY3IwR0;
-            internal DataColumn NsUdtfRWb9;
-            internal DataColumn RZhdoiJNW3;
-            internal DataColumn jjudqwVSF6;
+            internal DataColumn columnIsRequirePassword;
+            internal DataColumn columnUserPassword;
+            internal DataColumn columnIsMinimizeToTray;
+            internal DataColumn columnThemeName;
+            internal DataColumn columnIsGlobalBlackListActive;
+            internal DataColumn columnLastGlobalBlackListUpdateDate;
+            internal DataColumn columnIsDailyReport;
+            internal DataColumn columnIsWeeklyReport;
+            internal DataColumn columnReportSendTime;
+            internal DataColumn columnMailSmtpServer;
+            internal DataColumn columnMailSmtpPort;
+            internal DataColumn columnMailIsSSL;
+            internal DataColumn columnMailUserName;
+            internal DataColumn columnMailPassword;
+            internal DataColumn columnMailSenderName;
+            internal DataColumn columnReportRecieverMailAddress;
+            internal DataColumn columnIsSendMailWhenServiceStopped;
+            internal DataColumn columnIsShowSuperTooltips;
+            internal DataColumn columnFailBlockCount;
+            internal DataColumn columnClearAllEventsDay;
+            internal DataColumn columnClearBlockLogMonths;
+            internal DataColumn columnRecordId;
+            internal DataColumn columnBlockHours;
+            internal DataColumn columnAutoBlackListCount;
+            internal DataColumn columnAutoResetCounterHours;
+            internal DataColumn columnIsSendMailWhenBlocked;
+            internal DataColumn columnLastDailyMailDate;
+            internal DataColumn columnLastWeeklyMailDate;
+            internal DataColumn columnWeeklyMailStartDay;
+            internal DataColumn columnSocketServerPort;
+            internal DataColumn columnSecurityKey;
+            internal DataColumn columnSenderMailAddress;
+            internal DataColumn columnIsURLScanProtectionOn;
+            internal DataColumn columnCustomerId;
+            internal DataColumn columnProductKey;
+            internal DataColumn columnIsTrial;
+            internal DataColumn columnTrialStartDate;
+            internal DataColumn columnTrialEndDate;
+            internal DataColumn columnFtpLogScanPeriod;
+            internal DataColumn columnUrlScanLogScanPeriod;
+            internal DataColumn columnIsAutoStartFirewall;
+            internal DataColumn columnIsAddWhiteListedEventHistory;
+            internal DataColumn columnIsAuditOnlyMode;
+            internal DataColumn columnIsSendErrorReport;
+            internal DataColumn columnIsSendFails;
+            internal DataColumn columnIsOp1;
+            internal DataColumn columnIsOp2;
+            internal DataColumn columnIsOp3;
+            internal DataColumn columnIsOp4;
+            internal DataColumn columnIsOp5;
+            internal DataColumn columnDtOp1;
+            internal DataColumn columnDtOp2;
+            internal DataColumn columnDtOp3;
+            internal DataColumn columnDtOp4;
+            internal DataColumn columnDtOp5;
+            internal DataColumn columnStrOp1;
+            internal DataColumn columnStrOp2;
+            internal DataColumn columnStrOp3;
+            internal DataColumn columnStrOp4;
+            internal DataColumn columnStrOp5;
+            internal DataColumn columnIntOp1;
+            internal DataColumn columnIntOp2;
+            internal DataColumn columnIntOp3;
+            internal DataColumn columnIntOp4;
+            internal DataColumn columnIntOp5;
+            internal DataColumn columnLastSendFirewallBlockLogDate;
             public tbProgramConfigDataTable() {
                 this.TableName = "tbProgramConfig";
-                this.k8aYgKGHn = new DataColumn("IsRequirePassword", typeof(bool));
-                base.Columns.Add(this.k8aYgKGHn);
-                this.BeJtoKMa7 = new DataColumn("UserPassword", typeof(string));
-                base.Columns.Add(this.BeJtoKMa7);
-                this.Cuook7Peo = new DataColumn("IsMinimizeToTray", typeof(bool));
-                base.Columns.Add(this.Cuook7Peo);
-                this.kDpqvHjit = new DataColumn("ThemeName", typeof(string));
-                base.Columns.Add(this.kDpqvHjit);
-                this.vO3CSFHEg = new DataColumn("IsGlobalBlackListActive", typeof(bool));
-                base.Columns.Add(this.vO3CSFHEg);
-                this.W2GbwFpuX = new DataColumn("LastGlobalBlackListUpdateDate", typeof(DateTime));
-                base.Columns.Add(this.W2GbwFpuX);
-                this.ovkOnKVke = new DataColumn("IsDailyReport", typeof(bool));
-                base.Columns.Add(this.ovkOnKVke);
-                this.KJ5cItQQA = new DataColumn("IsWeeklyReport", typeof(bool));
-                base.Columns.Add(this.KJ5cItQQA);
-                this.BN5MxpO16 = new DataColumn("ReportSendTime", typeof(DateTime));
-                base.Columns.Add(this.BN5MxpO16);
-                this.qCL4fnnmx = new DataColumn("MailSmtpServer", typeof(string));
-                base.Columns.Add(this.qCL4fnnmx);
-                this.sNCgP0p1F = new DataColumn("MailSmtpPort", typeof(int));
-                base.Columns.Add(this.sNCgP0p1F);
-                this.Bq0rZuWK1 = new DataColumn("MailIsSSL", typeof(bool));
-                base.Columns.Add(this.Bq0rZuWK1);
-                this.Qbw7ZZLB6 = new DataColumn("MailUserName", typeof(string));
-                base.Columns.Add(this.Qbw7ZZLB6);
-                this.meZv8Yt3D = new DataColumn("MailPassword", typeof(string));
-                base.Columns.Add(this.meZv8Yt3D);
-                this.za4WZJSKI = new DataColumn("MailSenderName", typeof(string));
-                base.Columns.Add(this.za4WZJSKI);
-                this.K75XZ88XZ = new DataColumn("ReportRecieverMailAddress", typeof(string));
-                base.Columns.Add(this.K75XZ88XZ);
-                this.AoQJsGAs6 = new DataColumn("IsSendMailWhenServiceStopped", typeof(bool));
-                base.Columns.Add(this.AoQJsGAs6);
-                this.QMVNJOVU8 = new DataColumn("IsShowSuperTooltips", typeof(bool));
-                base.Columns.Add(this.QMVNJOVU8);
-                this.kH6HeNXGG = new DataColumn("FailBlockCount", typeof(int));
-                base.Columns.Add(this.kH6HeNXGG);
-                this.htVLxkVKg = new DataColumn("ClearAllEventsDay", typeof(int));
-                base.Columns.Add(this.htVLxkVKg);
-                this.GxRkcUx8b = new DataColumn("ClearBlockLogMonths", typeof(int));
-                base.Columns.Add(this.GxRkcUx8b);
-                this.WfK6UDwqk = new DataColumn("RecordId", typeof(int));
-                base.Columns.Add(this.WfK6UDwqk);
-                this.JpNRTDGnx = new DataColumn("BlockHours", typeof(int));
-                base.Columns.Add(this.JpNRTDGnx);
-                this.nTxAVOXam = new DataColumn("AutoBlackListCount", typeof(int));
-                base.Columns.Add(this.nTxAVOXam);
-                this.VrLmkfhWE = new DataColumn("AutoResetCounterHours", typeof(int));
-                base.Columns.Add(this.VrLmkfhWE);
-                this.eKw5R3RRF = new DataColumn("IsSendMailWhenBlocked", typeof(bool));
-                base.Columns.Add(this.eKw5R3RRF);
-                this.wIW0aQAvb = new DataColumn("LastDailyMailDate", typeof(DateTime));
-                base.Columns.Add(this.wIW0aQAvb);
-                this.kKulLCMSs = new DataColumn("LastWeeklyMailDate", typeof(DateTime));
-                base.Columns.Add(this.kKulLCMSs);
-                this.rx2302bIW = new DataColumn("WeeklyMailStartDay", typeof(byte));
-                base.Columns.Add(this.rx2302bIW);
-                this.LMhpjkjXL = new DataColumn("SocketServerPort", typeof(int));
-                base.Columns.Add(this.LMhpjkjXL);
-                this.fXE1Qi8vw = new DataColumn("SecurityKey", typeof(string));
-                base.Columns.Add(this.fXE1Qi8vw);
-                this.xYZjChRQC = new DataColumn("SenderMailAddress", typeof(string));
-                base.Columns.Add(this.xYZjChRQC);
-                this.O9k9hJT8Z = new DataColumn("IsURLScanProtectionOn", typeof(bool));
-                base.Columns.Add(this.O9k9hJT8Z);
-                this.HhwPb7WEY = new DataColumn("CustomerId", typeof(int));
-                base.Columns.Add(this.HhwPb7WEY);
-                this.M5NGUZAuE = new DataColumn("ProductKey", typeof(string));
-                base.Columns.Add(this.M5NGUZAuE);
-                this.EqmUIr12v = new DataColumn("IsTrial", typeof(bool));
-                base.Columns.Add(this.EqmUIr12v);
-                this.RvFxq0WhO = new DataColumn("TrialStartDate", typeof(DateTime));
-                base.Columns.Add(this.RvFxq0WhO);
-                this.iW3TbyKV5 = new DataColumn("TrialEndDate", typeof(DateTime));
-                base.Columns.Add(this.iW3TbyKV5);
-                this.JVdnAedwG = new DataColumn("FtpLogScanPeriod", typeof(int));
-                base.Columns.Add(this.JVdnAedwG);
-                this.Rv4ISwLFP = new DataColumn("UrlScanLogScanPeriod", typeof(int));
-                base.Columns.Add(this.Rv4ISwLFP);
-                this.n5JeZtHyJ = new DataColumn("IsAutoStartFirewall", typeof(bool));
-                base.Columns.Add(this.n5JeZtHyJ);
-                this.TgOFG1QSZ = new DataColumn("IsAddWhiteListedEventHistory", typeof(bool));
-                base.Columns.Add(this.TgOFG1QSZ);
-                this.JsqSD09OQ = new DataColumn("IsAuditOnlyMode", typeof(bool));
-                base.Columns.Add(this.JsqSD09OQ);
-                this.padB7k2VR = new DataColumn("IsSendErrorReport", typeof(bool));
-                base.Columns.Add(this.padB7k2VR);
-                this.kaowXquBY = new DataColumn("IsSendFails", typeof(bool));
-                base.Columns.Add(this.kaowXquBY);
-                this.fvLD2E1pc = new DataColumn("IsOp1", typeof(bool));
-                base.Columns.Add(this.fvLD2E1pc);
-                this.NRrKSM14w = new DataColumn("IsOp2", typeof(bool));
-                base.Columns.Add(this.NRrKSM14w);
-                this.zeBaUa6YA = new DataColumn("IsOp3", typeof(bool));
-                base.Columns.Add(this.zeBaUa6YA);
-                this.vAO8xO7H5 = new DataColumn("IsOp4", typeof(bool));
-                base.Columns.Add(this.vAO8xO7H5);
-                this.gOXzlT4W2 = new DataColumn("IsOp5", typeof(bool));
-                base.Columns.Add(this.gOXzlT4W2);
-                this.NHQdhS6LPM = new DataColumn("DtOp1", typeof(DateTime));
-                base.Columns.Add(this.NHQdhS6LPM);
-                this.Fyrdd6YGyJ = new DataColumn("DtOp2", typeof(DateTime));
-                base.Columns.Add(this.Fyrdd6YGyJ);
-                this.SxTdyP9UsM = new DataColumn("DtOp3", typeof(DateTime));
-                base.Columns.Add(this.SxTdyP9UsM);
-                this.xicdZQr6ug = new DataColumn("DtOp4", typeof(DateTime));
-                base.Columns.Add(this.xicdZQr6ug);
-                this.MUYdu98FFD = new DataColumn("DtOp5", typeof(DateTime));
-                base.Columns.Add(this.MUYdu98FFD);
-                this.wOydER3vcN = new DataColumn("StrOp1", typeof(string));
-                base.Columns.Add(this.wOydER3vcN);
-                this.GsCd2qqVB5 = new DataColumn("StrOp2", typeof(string));
-                base.Columns.Add(this.GsCd2qqVB5);
-                this.xVtdfer0qW = new DataColumn("StrOp3", typeof(string));
-                base.Columns.Add(this.xVtdfer0qW);
-                this.IxEdiEc8Ja = new DataColumn("StrOp4", typeof(string));
-                base.Columns.Add(this.IxEdiEc8Ja);
-                this.tmgdsgCmD8 = new DataColumn("StrOp5", typeof(string));
-                base.Columns.Add(this.tmgdsgCmD8);
-                this.eiYdVfgEfC = new DataColumn("IntOp1", typeof(int));
-                base.Columns.Add(this.eiYdVfgEfC);
-                this.ySYdQUx1Xf = new DataColumn("IntOp2", typeof(int));
-                base.Columns.Add(this.ySYdQUx1Xf);
-                this.iwNdY3IwR0 = new DataColumn("IntOp3", typeof(int));
-                base.Columns.Add(this.iwNdY3IwR0);
-                this.NsUdtfRWb9 = new DataColumn("IntOp4", typeof(int));
-                base.Columns.Add(this.NsUdtfRWb9);
-                this.RZhdoiJNW3 = new DataColumn("IntOp5", typeof(int));
-                base.Columns.Add(this.RZhdoiJNW3);
-                this.jjudqwVSF6 = new DataColumn("LastSendFirewallBlockLogDate", typeof(DateTime));
-                base.Columns.Add(this.jjudqwVSF6);
-                this.PrimaryKey = new DataColumn[] { this.WfK6UDwqk };
+                this.columnIsRequirePassword = new DataColumn("IsRequirePassword", typeof(bool));
+                base.Columns.Add(this.columnIsRequirePassword);
+                this.columnUserPassword = new DataColumn("UserPassword", typeof(string));
+                base.Columns.Add(this.columnUserPassword);
+                this.columnIsMinimizeToTray = new DataColumn("IsMinimizeToTray", typeof(bool));
+                base.Columns.Add(this.columnIsMinimizeToTray);
+                this.columnThemeName = new DataColumn("ThemeName", typeof(string));
+                base.Columns.Add(this.columnThemeName);
+                this.columnIsGlobalBlackListActive = new DataColumn("IsGlobalBlackListActive", typeof(bool));
+                base.Columns.Add(this.columnIsGlobalBlackListActive);
+                this.columnLastGlobalBlackListUpdateDate = new DataColumn("LastGlobalBlackListUpdateDate", typeof(DateTime));
+                base.Columns.Add(this.columnLastGlobalBlackListUpdateDate);
+                this.columnIsDailyReport = new DataColumn("IsDailyReport", typeof(bool));
+                base.Columns.Add(this.columnIsDailyReport);
+                this.columnIsWeeklyReport = new DataColumn("IsWeeklyReport", typeof(bool));
+                base.Columns.Add(this.columnIsWeeklyReport);
+                this.columnReportSendTime = new DataColumn("ReportSendTime", typeof(DateTime));
+                base.Columns.Add(this.columnReportSendTime);
+                this.columnMailSmtpServer = new DataColumn("MailSmtpServer", typeof(string));
+                base.Columns.Add(this.columnMailSmtpServer);
+                this.columnMailSmtpPort = new DataColumn("MailSmtpPort", typeof(int));
+                base.Columns.Add(this.columnMailSmtpPort);
+                this.columnMailIsSSL = new DataColumn("MailIsSSL", typeof(bool));
+                base.Columns.Add(this.columnMailIsSSL);
+                this.columnMailUserName = new DataColumn("MailUserName", typeof(string));
+                base.Columns.Add(this.columnMailUserName);
+                this.columnMailPassword = new DataColumn("MailPassword", typeof(string));
+                base.Columns.Add(this.columnMailPassword);
+                this.columnMailSenderName = new DataColumn("MailSenderName", typeof(string));
+                base.Columns.Add(this.columnMailSenderName);
+                this.columnReportRecieverMailAddress = new DataColumn("ReportRecieverMailAddress", typeof(string));
+                base.Columns.Add(this.columnReportRecieverMailAddress);
+                this.columnIsSendMailWhenServiceStopped = new DataColumn("IsSendMailWhenServiceStopped", typeof(bool));
+                base.Columns.Add(this.columnIsSendMailWhenServiceStopped);
+                this.columnIsShowSuperTooltips = new DataColumn("IsShowSuperTooltips", typeof(bool));
+                base.Columns.Add(this.columnIsShowSuperTooltips);
+                this.columnFailBlockCount = new DataColumn("FailBlockCount", typeof(int));
+                base.Columns.Add(this.columnFailBlockCount);
+                this.columnClearAllEventsDay = new DataColumn("ClearAllEventsDay", typeof(int));
+                base.Columns.Add(this.columnClearAllEventsDay);
+                this.columnClearBlockLogMonths = new DataColumn("ClearBlockLogMonths", typeof(int));
+                base.Columns.Add(this.columnClearBlockLogMonths);
+                this.columnRecordId = new DataColumn("RecordId", typeof(int));
+                base.Columns.Add(this.columnRecordId);
+                this.columnBlockHours = new DataColumn("BlockHours", typeof(int));
+                base.Columns.Add(this.columnBlockHours);
+                this.columnAutoBlackListCount = new DataColumn("AutoBlackListCount", typeof(int));
+                base.Columns.Add(this.columnAutoBlackListCount);
+                this.columnAutoResetCounterHours = new DataColumn("AutoResetCounterHours", typeof(int));
+                base.Columns.Add(this.columnAutoResetCounterHours);
+                this.columnIsSendMailWhenBlocked = new DataColumn("IsSendMailWhenBlocked", typeof(bool));
+                base.Columns.Add(this.columnIsSendMailWhenBlocked);
+                this.columnLastDailyMailDate = new DataColumn("LastDailyMailDate", typeof(DateTime));
+                base.Columns.Add(this.columnLastDailyMailDate);
+                this.columnLastWeeklyMailDate = new DataColumn("LastWeeklyMailDate", typeof(DateTime));
+                base.Columns.Add(this.columnLastWeeklyMailDate);
+                this.columnWeeklyMailStartDay = new DataColumn("WeeklyMailStartDay", typeof(byte));
+                base.Columns.Add(this.columnWeeklyMailStartDay);
+                this.columnSocketServerPort = new DataColumn("SocketServerPort", typeof(int));
+                base.Columns.Add(this.columnSocketServerPort);
+                this.columnSecurityKey = new DataColumn("SecurityKey", typeof(string));
+                base.Columns.Add(this.columnSecurityKey);
+                this.columnSenderMailAddress = new DataColumn("SenderMailAddress", typeof(string));
+                base.Columns.Add(this.columnSenderMailAddress);
+                this.columnIsURLScanProtectionOn = new DataColumn("IsURLScanProtectionOn", typeof(bool));
+                base.Columns.Add(this.columnIsURLScanProtectionOn);
+                this.columnCustomerId = new DataColumn("CustomerId", typeof(int));
+                base.Columns.Add(this.columnCustomerId);
+                this.columnProductKey = new DataColumn("ProductKey", typeof(string));
+                base.Columns.Add(this.columnProductKey);
+                this.columnIsTrial = new DataColumn("IsTrial", typeof(bool));
+                base.Columns.Add(this.columnIsTrial);
+                this.columnTrialStartDate = new DataColumn("TrialStartDate", typeof(DateTime));
+                base.Columns.Add(this.columnTrialStartDate);
+                this.columnTrialEndDate = new DataColumn("TrialEndDate", typeof(DateTime));
+                base.Columns.Add(this.columnTrialEndDate);
+                this.columnFtpLogScanPeriod = new DataColumn("FtpLogScanPeriod", typeof(int));
+                base.Columns.Add(this.columnFtpLogScanPeriod);
+                this.columnUrlScanLogScanPeriod = new DataColumn("UrlScanLogScanPeriod", typeof(int));
+                base.Columns.Add(this.columnUrlScanLogScanPeriod);
+                this.columnIsAutoStartFirewall = new DataColumn("IsAutoStartFirewall", typeof(bool));
+                base.Columns.Add(this.columnIsAutoStartFirewall);
+                this.columnIsAddWhiteListedEventHistory = new DataColumn("IsAddWhiteListedEventHistory", typeof(bool));
+                base.Columns.Add(this.columnIsAddWhiteListedEventHistory);
+                this.columnIsAuditOnlyMode = new DataColumn("IsAuditOnlyMode", typeof(bool));
+                base.Columns.Add(this.columnIsAuditOnlyMode);
+                this.columnIsSendErrorReport = new DataColumn("IsSendErrorReport", typeof(bool));
+                base.Columns.Add(this.columnIsSendErrorReport);
+                this.columnIsSendFails = new DataColumn("IsSendFails", typeof(bool));
+                base.Columns.Add(this.columnIsSendFails);
+                this.columnIsOp1 = new DataColumn("IsOp1", typeof(bool));
+                base.Columns.Add(this.columnIsOp1);
+                this.columnIsOp2 = new DataColumn("IsOp2", typeof(bool));
+                base.Columns.Add(this.columnIsOp2);
+                this.columnIsOp3 = new DataColumn("IsOp3", typeof(bool));
+                base.Columns.Add(this.columnIsOp3);
+                this.columnIsOp4 = new DataColumn("IsOp4", typeof(bool));
+                base.Columns.Add(this.columnIsOp4);
+                this.columnIsOp5 = new DataColumn("IsOp5", typeof(bool));
+                base.Columns.Add(this.columnIsOp5);
+                this.columnDtOp1 = new DataColumn("DtOp1", typeof(DateTime));
+                base.Columns.Add(this.columnDtOp1);
+                this.columnDtOp2 = new DataColumn("DtOp2", typeof(DateTime));
+                base.Columns.Add(this.columnDtOp2);
+                this.columnDtOp3 = new DataColumn("DtOp3", typeof(DateTime));
+                base.Columns.Add(this.columnDtOp3);
+                this.columnDtOp4 = new DataColumn("DtOp4", typeof(DateTime));
+                base.Columns.Add(this.columnDtOp4);
+                this.columnDtOp5 = new DataColumn("DtOp5", typeof(DateTime));
+                base.Columns.Add(this.columnDtOp5);
+                this.columnStrOp1 = new DataColumn("StrOp1", typeof(string));
+                base.Columns.Add(this.columnStrOp1);
+                this.columnStrOp2 = new DataColumn("StrOp2", typeof(string));
+                base.Columns.Add(this.columnStrOp2);
+                this.columnStrOp3 = new DataColumn("StrOp3", typeof(string));
+                base.Columns.Add(this.columnStrOp3);
+                this.columnStrOp4 = new DataColumn("StrOp4", typeof(string));
+                base.Columns.Add(this.columnStrOp4);
+                this.columnStrOp5 = new DataColumn("StrOp5", typeof(string));
+                base.Columns.Add(this.columnStrOp5);
+                this.columnIntOp1 = new DataColumn("IntOp1", typeof(int));
+                base.Columns.Add(this.columnIntOp1);
+                this.columnIntOp2 = new DataColumn("IntOp2", typeof(int));
+                base.Columns.Add(this.columnIntOp2);
+                this.columnIntOp3 = new DataColumn("IntOp3", typeof(int));
+                base.Columns.Add(this.columnIntOp3);
+                this.columnIntOp4 = new DataColumn("IntOp4", typeof(int));
+                base.Columns.Add(this.columnIntOp4);
+                this.columnIntOp5 = new DataColumn("IntOp5", typeof(int));
+                base.Columns.Add(this.columnIntOp5);
+                this.columnLastSendFirewallBlockLogDate = new DataColumn("LastSendFirewallBlockLogDate", typeof(DateTime));
+                base.Columns.Add(this.columnLastSendFirewallBlockLogDate);
+                this.PrimaryKey = new DataColumn[] { this.columnRecordId };
             }
             public int Count { get { return this.Rows.Count; } }
             public tbProgramConfigRow this[int index] { get { return ((tbProgramConfigRow)(this.Rows[index])); } }
@@ -415,270 +415,270 @@ namespace NorteNix.Data {
             internal tbProgramConfigRow(DataRowBuilder rb) : base(rb) { this.tabletbProgramConfig = ((tbProgramConfigDataTable)(this.Table)); }
             public bool IsGlobalBlackListActive {
                 get {
-                    try { return ((bool)(this[this.tabletbProgramConfig.vO3CSFHEg])); }
+                    try { return ((bool)(this[this.tabletbProgramConfig.columnIsGlobalBlackListActive])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'IsGlobalBlackListActive\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.vO3CSFHEg] = value; }
+                set { this[this.tabletbProgramConfig.columnIsGlobalBlackListActive] = value; }
             }
             public bool IsDailyReport {
                 get {
-                    try { return ((bool)(this[this.tabletbProgramConfig.ovkOnKVke])); }
+                    try { return ((bool)(this[this.tabletbProgramConfig.columnIsDailyReport])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'IsDailyReport\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.ovkOnKVke] = value; }
+                set { this[this.tabletbProgramConfig.columnIsDailyReport] = value; }
             }
             public bool IsWeeklyReport {
                 get {
-                    try { return ((bool)(this[this.tabletbProgramConfig.KJ5cItQQA])); }
+                    try { return ((bool)(this[this.tabletbProgramConfig.columnIsWeeklyReport])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'IsWeeklyReport\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.KJ5cItQQA] = value; }
+                set { this[this.tabletbProgramConfig.columnIsWeeklyReport] = value; }
             }
             public DateTime ReportSendTime {
                 get {
-                    try { return ((DateTime)(this[this.tabletbProgramConfig.BN5MxpO16])); }
+                    try { return ((DateTime)(this[this.tabletbProgramConfig.columnReportSendTime])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'ReportSendTime\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.BN5MxpO16] = value; }
+                set { this[this.tabletbProgramConfig.columnReportSendTime] = value; }
             }
             public string MailSmtpServer {
                 get {
-                    try { return ((string)(this[this.tabletbProgramConfig.qCL4fnnmx])); }
+                    try { return ((string)(this[this.tabletbProgramConfig.columnMailSmtpServer])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'MailSmtpServer\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.qCL4fnnmx] = value; }
+                set { this[this.tabletbProgramConfig.columnMailSmtpServer] = value; }
             }
             public int MailSmtpPort {
                 get {
-                    try { return ((int)(this[this.tabletbProgramConfig.sNCgP0p1F])); }
+                    try { return ((int)(this[this.tabletbProgramConfig.columnMailSmtpPort])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'MailSmtpPort\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.sNCgP0p1F] = value; }
+                set { this[this.tabletbProgramConfig.columnMailSmtpPort] = value; }
             }
             public bool MailIsSSL {
                 get {
-                    try { return ((bool)(this[this.tabletbProgramConfig.Bq0rZuWK1])); }
+                    try { return ((bool)(this[this.tabletbProgramConfig.columnMailIsSSL])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'MailIsSSL\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.Bq0rZuWK1] = value; }
+                set { this[this.tabletbProgramConfig.columnMailIsSSL] = value; }
             }
             public string MailUserName {
                 get {
-                    try { return ((string)(this[this.tabletbProgramConfig.Qbw7ZZLB6])); }
+                    try { return ((string)(this[this.tabletbProgramConfig.columnMailUserName])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'MailUserName\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.Qbw7ZZLB6] = value; }
+                set { this[this.tabletbProgramConfig.columnMailUserName] = value; }
             }
             public string MailPassword {
                 get {
-                    try { return ((string)(this[this.tabletbProgramConfig.meZv8Yt3D])); }
+                    try { return ((string)(this[this.tabletbProgramConfig.columnMailPassword])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'MailPassword\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.meZv8Yt3D] = value; }
+                set { this[this.tabletbProgramConfig.columnMailPassword] = value; }
             }
             public string MailSenderName {
                 get {
-                    try { return ((string)(this[this.tabletbProgramConfig.za4WZJSKI])); }
+                    try { return ((string)(this[this.tabletbProgramConfig.columnMailSenderName])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'MailSenderName\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.za4WZJSKI] = value; }
+                set { this[this.tabletbProgramConfig.columnMailSenderName] = value; }
             }
             public string ReportRecieverMailAddress {
                 get {
-                    try { return ((string)(this[this.tabletbProgramConfig.K75XZ88XZ])); }
+                    try { return ((string)(this[this.tabletbProgramConfig.columnReportRecieverMailAddress])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'ReportRecieverMailAddress\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.K75XZ88XZ] = value; }
+                set { this[this.tabletbProgramConfig.columnReportRecieverMailAddress] = value; }
             }
             public bool IsSendMailWhenServiceStopped {
                 get {
-                    try { return ((bool)(this[this.tabletbProgramConfig.AoQJsGAs6])); }
+                    try { return ((bool)(this[this.tabletbProgramConfig.columnIsSendMailWhenServiceStopped])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'IsSendMailWhenServiceStopped\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.AoQJsGAs6] = value; }
+                set { this[this.tabletbProgramConfig.columnIsSendMailWhenServiceStopped] = value; }
             }
             public int FailBlockCount {
                 get {
-                    try { return ((int)(this[this.tabletbProgramConfig.kH6HeNXGG])); }
+                    try { return ((int)(this[this.tabletbProgramConfig.columnFailBlockCount])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'FailBlockCount\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.kH6HeNXGG] = value; }
+                set { this[this.tabletbProgramConfig.columnFailBlockCount] = value; }
             }
             public int ClearAllEventsDay {
                 get {
-                    try { return ((int)(this[this.tabletbProgramConfig.htVLxkVKg])); }
+                    try { return ((int)(this[this.tabletbProgramConfig.columnClearAllEventsDay])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'ClearAllEventsDay\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.htVLxkVKg] = value; }
+                set { this[this.tabletbProgramConfig.columnClearAllEventsDay] = value; }
             }
             public int ClearBlockLogMonths {
                 get {
-                    try { return ((int)(this[this.tabletbProgramConfig.GxRkcUx8b])); }
+                    try { return ((int)(this[this.tabletbProgramConfig.columnClearBlockLogMonths])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'ClearBlockLogMonths\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.GxRkcUx8b] = value; }
+                set { this[this.tabletbProgramConfig.columnClearBlockLogMonths] = value; }
             }
             public int RecordId {
                 get {
-                    return ((int)(this[this.tabletbProgramConfig.WfK6UDwqk]));
+                    return ((int)(this[this.tabletbProgramConfig.columnRecordId]));
                 }
-                set { this[this.tabletbProgramConfig.WfK6UDwqk] = value; }
+                set { this[this.tabletbProgramConfig.columnRecordId] = value; }
             }
             public int BlockHours {
                 get {
-                    try { return ((int)(this[this.tabletbProgramConfig.JpNRTDGnx])); }
+                    try { return ((int)(this[this.tabletbProgramConfig.columnBlockHours])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'BlockHours\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.JpNRTDGnx] = value; }
+                set { this[this.tabletbProgramConfig.columnBlockHours] = value; }
             }
             public int AutoBlackListCount {
                 get {
-                    try { return ((int)(this[this.tabletbProgramConfig.nTxAVOXam])); }
+                    try { return ((int)(this[this.tabletbProgramConfig.columnAutoBlackListCount])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'AutoBlackListCount\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.nTxAVOXam] = value; }
+                set { this[this.tabletbProgramConfig.columnAutoBlackListCount] = value; }
             }
             public int AutoResetCounterHours {
                 get {
-                    try { return ((int)(this[this.tabletbProgramConfig.VrLmkfhWE])); }
+                    try { return ((int)(this[this.tabletbProgramConfig.columnAutoResetCounterHours])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'AutoResetCounterHours\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.VrLmkfhWE] = value; }
+                set { this[this.tabletbProgramConfig.columnAutoResetCounterHours] = value; }
             }
             public bool IsSendMailWhenBlocked {
                 get {
-                    try { return ((bool)(this[this.tabletbProgramConfig.eKw5R3RRF])); }
+                    try { return ((bool)(this[this.tabletbProgramConfig.columnIsSendMailWhenBlocked])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'IsSendMailWhenBlocked\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.eKw5R3RRF] = value; }
+                set { this[this.tabletbProgramConfig.columnIsSendMailWhenBlocked] = value; }
             }
             public DateTime LastDailyMailDate {
                 get {
-                    try { return ((DateTime)(this[this.tabletbProgramConfig.wIW0aQAvb])); }
+                    try { return ((DateTime)(this[this.tabletbProgramConfig.columnLastDailyMailDate])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'LastDailyMailDate\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.wIW0aQAvb] = value; }
+                set { this[this.tabletbProgramConfig.columnLastDailyMailDate] = value; }
             }
             public DateTime LastWeeklyMailDate {
                 get {
-                    try { return ((DateTime)(this[this.tabletbProgramConfig.kKulLCMSs])); }
+                    try { return ((DateTime)(this[this.tabletbProgramConfig.columnLastWeeklyMailDate])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'LastWeeklyMailDate\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.kKulLCMSs] = value; }
+                set { this[this.tabletbProgramConfig.columnLastWeeklyMailDate] = value; }
             }
             public byte WeeklyMailStartDay {
                 get {
-                    try { return ((byte)(this[this.tabletbProgramConfig.rx2302bIW])); }
+                    try { return ((byte)(this[this.tabletbProgramConfig.columnWeeklyMailStartDay])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'WeeklyMailStartDay\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.rx2302bIW] = value; }
+                set { this[this.tabletbProgramConfig.columnWeeklyMailStartDay] = value; }
             }
             public int SocketServerPort {
                 get {
-                    try { return ((int)(this[this.tabletbProgramConfig.LMhpjkjXL])); }
+                    try { return ((int)(this[this.tabletbProgramConfig.columnSocketServerPort])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'SocketServerPort\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.LMhpjkjXL] = value; }
+                set { this[this.tabletbProgramConfig.columnSocketServerPort] = value; }
             }
             public string SecurityKey {
                 get {
-                    try { return ((string)(this[this.tabletbProgramConfig.fXE1Qi8vw])); }
+                    try { return ((string)(this[this.tabletbProgramConfig.columnSecurityKey])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'SecurityKey\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.fXE1Qi8vw] = value; }
+                set { this[this.tabletbProgramConfig.columnSecurityKey] = value; }
             }
             public string SenderMailAddress {
                 get {
-                    try { return ((string)(this[this.tabletbProgramConfig.xYZjChRQC])); }
+                    try { return ((string)(this[this.tabletbProgramConfig.columnSenderMailAddress])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'SenderMailAddress\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.xYZjChRQC] = value; }
+                set { this[this.tabletbProgramConfig.columnSenderMailAddress] = value; }
             }
             public bool IsURLScanProtectionOn {
                 get {
-                    try { return ((bool)(this[this.tabletbProgramConfig.O9k9hJT8Z])); }
+                    try { return ((bool)(this[this.tabletbProgramConfig.columnIsURLScanProtectionOn])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'IsURLScanProtectionOn\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.O9k9hJT8Z] = value; }
+                set { this[this.tabletbProgramConfig.columnIsURLScanProtectionOn] = value; }
             }
             public int CustomerId {
                 get {
-                    try { return ((int)(this[this.tabletbProgramConfig.HhwPb7WEY])); }
+                    try { return ((int)(this[this.tabletbProgramConfig.columnCustomerId])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'CustomerId\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.HhwPb7WEY] = value; }
+                set { this[this.tabletbProgramConfig.columnCustomerId] = value; }
             }
             public string ProductKey {
                 get {
-                    try { return ((string)(this[this.tabletbProgramConfig.M5NGUZAuE])); }
+                    try { return ((string)(this[this.tabletbProgramConfig.columnProductKey])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'ProductKey\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.M5NGUZAuE] = value; }
+                set { this[this.tabletbProgramConfig.columnProductKey] = value; }
             }
             public bool IsTrial {
                 get {
-                    try { return ((bool)(this[this.tabletbProgramConfig.EqmUIr12v])); }
+                    try { return ((bool)(this[this.tabletbProgramConfig.columnIsTrial])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'IsTrial\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.EqmUIr12v] = value; }
+                set { this[this.tabletbProgramConfig.columnIsTrial] = value; }
             }
             public DateTime TrialEndDate {
                 get {
-                    try { return ((DateTime)(this[this.tabletbProgramConfig.iW3TbyKV5])); }
+                    try { return ((DateTime)(this[this.tabletbProgramConfig.columnTrialEndDate])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'TrialEndDate\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.iW3TbyKV5] = value; }
+                set { this[this.tabletbProgramConfig.columnTrialEndDate] = value; }
             }
             public int FtpLogScanPeriod {
                 get {
-                    try { return ((int)(this[this.tabletbProgramConfig.JVdnAedwG])); }
+                    try { return ((int)(this[this.tabletbProgramConfig.columnFtpLogScanPeriod])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'FtpLogScanPeriod\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.JVdnAedwG] = value; }
+                set { this[this.tabletbProgramConfig.columnFtpLogScanPeriod] = value; }
             }
             public int UrlScanLogScanPeriod {
                 get {
-                    try { return ((int)(this[this.tabletbProgramConfig.Rv4ISwLFP])); }
+                    try { return ((int)(this[this.tabletbProgramConfig.columnUrlScanLogScanPeriod])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'UrlScanLogScanPeriod\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.Rv4ISwLFP] = value; }
+                set { this[this.tabletbProgramConfig.columnUrlScanLogScanPeriod] = value; }
             }
             public bool IsAddWhiteListedEventHistory {
                 get {
-                    try { return ((bool)(this[this.tabletbProgramConfig.TgOFG1QSZ])); }
+                    try { return ((bool)(this[this.tabletbProgramConfig.columnIsAddWhiteListedEventHistory])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'IsAddWhiteListedEventHistory\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.TgOFG1QSZ] = value; }
+                set { this[this.tabletbProgramConfig.columnIsAddWhiteListedEventHistory] = value; }
             }
             public bool IsSendErrorReport {
                 get {
-                    try { return ((bool)(this[this.tabletbProgramConfig.padB7k2VR])); }
+                    try { return ((bool)(this[this.tabletbProgramConfig.columnIsSendErrorReport])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'IsSendErrorReport\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.padB7k2VR] = value; }
+                set { this[this.tabletbProgramConfig.columnIsSendErrorReport] = value; }
             }
             public bool IsSendFails {
                 get {
-                    try { return ((bool)(this[this.tabletbProgramConfig.kaowXquBY])); }
+                    try { return ((bool)(this[this.tabletbProgramConfig.columnIsSendFails])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'IsSendFails\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.kaowXquBY] = value; }
+                set { this[this.tabletbProgramConfig.columnIsSendFails] = value; }
             }
             public DateTime LastSendFirewallBlockLogDate {
                 get {
-                    try { return ((DateTime)(this[this.tabletbProgramConfig.jjudqwVSF6])); }
+                    try { return ((DateTime)(this[this.tabletbProgramConfig.columnLastSendFirewallBlockLogDate])); }
                     catch (InvalidCastException e) { throw new StrongTypingException("The value for column \'LastSendFirewallBlockLogDate\' in table \'tbProgramConfig\' is DBNull.", e); }
                 }
-                set { this[this.tabletbProgramConfig.jjudqwVSF6] = value; }
+                set { this[this.tabletbProgramConfig.columnLastSendFirewallBlockLogDate] = value; }
             }
-            public bool IsCustomerIdNull() { return this.IsNull(this.tabletbProgramConfig.HhwPb7WEY); }
-            public bool IsMailPasswordNull() { return this.IsNull(this.tabletbProgramConfig.meZv8Yt3D); }
-            public bool IsMailSenderNameNull() { return this.IsNull(this.tabletbProgramConfig.za4WZJSKI); }
-            public bool IsMailSmtpServerNull() { return this.IsNull(this.tabletbProgramConfig.qCL4fnnmx); }
-            public bool IsMailUserNameNull() { return this.IsNull(this.tabletbProgramConfig.Qbw7ZZLB6); }
-            public bool IsProductKeyNull() { return this.IsNull(this.tabletbProgramConfig.M5NGUZAuE); }
-            public bool IsReportRecieverMailAddressNull() { return this.IsNull(this.tabletbProgramConfig.K75XZ88XZ); }
-            public bool IsSenderMailAddressNull() { return this.IsNull(this.tabletbProgramConfig.xYZjChRQC); }
+            public bool IsCustomerIdNull() { return this.IsNull(this.tabletbProgramConfig.columnCustomerId); }
+            public bool IsMailPasswordNull() { return this.IsNull(this.tabletbProgramConfig.columnMailPassword); }
+            public bool IsMailSenderNameNull() { return this.IsNull(this.tabletbProgramConfig.columnMailSenderName); }
+            public bool IsMailSmtpServerNull() { return this.IsNull(this.tabletbProgramConfig.columnMailSmtpServer); }
+            public bool IsMailUserNameNull() { return this.IsNull(this.tabletbProgramConfig.columnMailUserName); }
+            public bool IsProductKeyNull() { return this.IsNull(this.tabletbProgramConfig.columnProductKey); }
+            public bool IsReportRecieverMailAddressNull() { return this.IsNull(this.tabletbProgramConfig.columnReportRecieverMailAddress); }
+            public bool IsSenderMailAddressNull() { return this.IsNull(this.tabletbProgramConfig.columnSenderMailAddress); }
         }
 
         public partial class tbServiceInfoDataTable : TypedTableBase<tbServiceInfoRow> {

@@ -1,5 +1,6 @@
 namespace NorteNix.Service
 {
+    using Protection;
     using System;
     using System.Diagnostics;
     using System.IO;
@@ -9,7 +10,7 @@ namespace NorteNix.Service
 
     public class EncryptionManager
     {
-        private static string LogSource = NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(0x1856e);
+        private static string LogSource = StringTable.Get(0x1856e);
         private static byte[] Key = new byte[] { 0x00, 0x01, 0x02, 0x03, 0x04, 0x05, 0x06, 0x07, 0x08, 0x09, 0x0a, 0x0b, 0x0c, 0x0d, 0x0e, 0x0f };
         private static byte[] IV = new byte[] { 0x10, 0x11, 0x12, 0x13, 0x14, 0x15, 0x16, 0x17, 0x18, 0x19, 0x1a, 0x1b, 0x1c, 0x1d, 0x1e, 0x1f };
 
@@ -23,12 +24,12 @@ namespace NorteNix.Service
                 using (RSACryptoServiceProvider provider = new RSACryptoServiceProvider(0x400))
                 {
                     provider.FromXmlString(Properties.Resources.Public);
-                    return provider.VerifyHash(rgbHash, CryptoConfig.MapNameToOID(NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(0x1850c)), ImzaFromServer);
+                    return provider.VerifyHash(rgbHash, CryptoConfig.MapNameToOID(StringTable.Get(0x1850c)), ImzaFromServer);
                 }
             }
             catch (Exception exception)
             {
-                LogManager.WriteLog(LogSource, NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(0x18518), exception.Message, EventLogEntryType.Error);
+                LogManager.WriteLog(LogSource, StringTable.Get(0x18518), exception.Message, EventLogEntryType.Error);
             }
             finally
             {
@@ -63,7 +64,7 @@ namespace NorteNix.Service
             }
             catch (Exception exception)
             {
-                LogManager.WriteLog(LogSource, NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(0x1853a), exception.Message, EventLogEntryType.Error);
+                LogManager.WriteLog(LogSource, StringTable.Get(0x1853a), exception.Message, EventLogEntryType.Error);
             }
             return buffer;
         }
@@ -84,7 +85,7 @@ namespace NorteNix.Service
             }
             catch (Exception exception)
             {
-                LogManager.WriteLog(LogSource, NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(0x18554), exception.Message, EventLogEntryType.Error);
+                LogManager.WriteLog(LogSource, StringTable.Get(0x18554), exception.Message, EventLogEntryType.Error);
             }
             return buffer;
         }

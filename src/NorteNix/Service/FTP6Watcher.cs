@@ -9,12 +9,13 @@ using System.DirectoryServices;
 using MSUtil;
 using NorteNix.Data;
 using Microsoft.Web.Administration;
+using Protection;
 
 namespace NorteNix.Service
 {
     public class FTP6Watcher
     {
-        private static string logSource = NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(90424);
+        private static string logSource = StringTable.Get(90424);
         private static Timer scanTimer = null;
         private static NorteNix.Data.DsFTP.tbFtpSitesDataTable ftpSites = new NorteNix.Data.DsFTP.tbFtpSitesDataTable();
         private static Timer checkTimer = null;
@@ -23,7 +24,7 @@ namespace NorteNix.Service
         [MethodImpl(MethodImplOptions.NoInlining)] 
         public static bool IsOldFtpExist()
         {
-            string oldFtpPath = Path.Combine(Environment.SystemDirectory, NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89098));
+            string oldFtpPath = Path.Combine(Environment.SystemDirectory, StringTable.Get(89098));
             return File.Exists(oldFtpPath);
         }   
 
@@ -124,60 +125,60 @@ namespace NorteNix.Service
                             string logFileName = string.Empty;
                             if (ftpSites[siteIndex].LogPeriod == 4)
                             {
-                                logFileName = NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89140) + (ftpSites[siteIndex].IsLocalTime ? currTime : currUTCTime).ToString(NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89146)) + NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89166);
+                                logFileName = StringTable.Get(89140) + (ftpSites[siteIndex].IsLocalTime ? currTime : currUTCTime).ToString(StringTable.Get(89146)) + StringTable.Get(89166);
                                 logFilePath = Path.Combine(ftpSites[siteIndex].SiteLogPath, logFileName);
                             }
                             else if (ftpSites[siteIndex].LogPeriod == 1)
                             {
-                                logFileName = NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89178) + (ftpSites[siteIndex].IsLocalTime ? currTime : currUTCTime).ToString(NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89184)) + NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89200);
+                                logFileName = StringTable.Get(89178) + (ftpSites[siteIndex].IsLocalTime ? currTime : currUTCTime).ToString(StringTable.Get(89184)) + StringTable.Get(89200);
                                 logFilePath = Path.Combine(ftpSites[siteIndex].SiteLogPath, logFileName);
                             }
                             else if (ftpSites[siteIndex].LogPeriod == 2)
                             {
-                                logFileName = NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89212) + (ftpSites[siteIndex].IsLocalTime ? currTime : currUTCTime).ToString(NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89218)) + W3CLogHelper.GetWeekNumber(ftpSites[siteIndex].IsLocalTime ? currTime : currUTCTime) + NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89230);
+                                logFileName = StringTable.Get(89212) + (ftpSites[siteIndex].IsLocalTime ? currTime : currUTCTime).ToString(StringTable.Get(89218)) + W3CLogHelper.GetWeekNumber(ftpSites[siteIndex].IsLocalTime ? currTime : currUTCTime) + StringTable.Get(89230);
                                 logFilePath = Path.Combine(ftpSites[siteIndex].SiteLogPath, logFileName);
                             }
                             else if (ftpSites[siteIndex].LogPeriod == 3)
                             {
-                                logFileName = NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89242) + (ftpSites[siteIndex].IsLocalTime ? currTime : currUTCTime).ToString(NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89248)) + NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89260);
+                                logFileName = StringTable.Get(89242) + (ftpSites[siteIndex].IsLocalTime ? currTime : currUTCTime).ToString(StringTable.Get(89248)) + StringTable.Get(89260);
                                 logFilePath = Path.Combine(ftpSites[siteIndex].SiteLogPath, logFileName);
                             }
                             else
                             {
-                                logFileName = NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89272);
+                                logFileName = StringTable.Get(89272);
                                 logFilePath = Path.Combine(ftpSites[siteIndex].SiteLogPath, logFileName);
                             }
                             #region Array Initialization
                             string[] queryParts = new string[5];
-                            queryParts[0] = NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89286);
+                            queryParts[0] = StringTable.Get(89286);
                             queryParts[1] = logFilePath;
-                            queryParts[2] = NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89442);
-                            queryParts[3] = ftpSites[siteIndex].LastRead.ToString(NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89572));
-                            queryParts[4] = NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89622);
+                            queryParts[2] = StringTable.Get(89442);
+                            queryParts[3] = ftpSites[siteIndex].LastRead.ToString(StringTable.Get(89572));
+                            queryParts[4] = StringTable.Get(89622);
                             #endregion  
                             scanQuery = string.Concat(queryParts);
                             logTable = W3CLogHelper.ParseLog<COMW3CInputContextClassClass>(scanQuery, ftpSites[siteIndex].SiteLogPath, logFileName);
 
                             for (int rowIndex = 0; rowIndex < logTable.Rows.Count; rowIndex++)
                             {
-                                if (logTable.Rows[rowIndex][NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89704)] != null)
+                                if (logTable.Rows[rowIndex][StringTable.Get(89704)] != null)
                                 {
                                     //Write new events to last read not to write old logs to database
-                                    if ((DateTime)logTable.Rows[rowIndex][NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89716)] > ftpSites[siteIndex].LastRead)
+                                    if ((DateTime)logTable.Rows[rowIndex][StringTable.Get(89716)] > ftpSites[siteIndex].LastRead)
                                     {
-                                        ftpSites[siteIndex].LastRead = (DateTime)logTable.Rows[rowIndex][NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89728)];
+                                        ftpSites[siteIndex].LastRead = (DateTime)logTable.Rows[rowIndex][StringTable.Get(89728)];
                                     }
 
-                                    ListHelper.AddNewEvent(IPAddress.Parse(logTable.Rows[rowIndex][NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89740)].ToString()),
+                                    ListHelper.AddNewEvent(IPAddress.Parse(logTable.Rows[rowIndex][StringTable.Get(89740)].ToString()),
                                         3, ((EnmServiceTypes)EnmServiceTypes.MSFTP).ToString(), ftpSites[siteIndex].FtpSiteName,
-                                        NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89752), (int)logTable.Rows[rowIndex][NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89758)]);
+                                        StringTable.Get(89752), (int)logTable.Rows[rowIndex][StringTable.Get(89758)]);
                                 }
                             }
                         }
                     }
                     catch (Exception ex)
                     {
-                        LogManager.WriteLog(logSource, NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89770), ex.Message, EventLogEntryType.Error);
+                        LogManager.WriteLog(logSource, StringTable.Get(89770), ex.Message, EventLogEntryType.Error);
                     }
                 }
             }
@@ -207,30 +208,30 @@ namespace NorteNix.Service
             {
                 try
                 {
-                    ftpSiteBase = new DirectoryEntry(NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89794) + Environment.MachineName + NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89810));
+                    ftpSiteBase = new DirectoryEntry(StringTable.Get(89794) + Environment.MachineName + StringTable.Get(89810));
                     foreach (DirectoryEntry ftpSite in ftpSiteBase.Children)
                     {
-                        if (ftpSite.SchemaClassName == NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89832))
+                        if (ftpSite.SchemaClassName == StringTable.Get(89832))
                         {
-                            strSiteLogFolder = NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89860) + ftpSite.InvokeGet(NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89880)).ToString();
-                            siteLogPath = Path.Combine(ftpSite.InvokeGet(NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89892)).ToString(), strSiteLogFolder);
-                            logPeriod = (EnmFtpLogPeriods)(ftpSite.InvokeGet(NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89928)) != null ? (int)ftpSite.InvokeGet(NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89958)) : (int)1);
-                            isLocalTime = (ftpSite.InvokeGet(NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(89988)) != null && (bool)ftpSite.InvokeGet(NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(90040)));
+                            strSiteLogFolder = StringTable.Get(89860) + ftpSite.InvokeGet(StringTable.Get(89880)).ToString();
+                            siteLogPath = Path.Combine(ftpSite.InvokeGet(StringTable.Get(89892)).ToString(), strSiteLogFolder);
+                            logPeriod = (EnmFtpLogPeriods)(ftpSite.InvokeGet(StringTable.Get(89928)) != null ? (int)ftpSite.InvokeGet(StringTable.Get(89958)) : (int)1);
+                            isLocalTime = (ftpSite.InvokeGet(StringTable.Get(89988)) != null && (bool)ftpSite.InvokeGet(StringTable.Get(90040)));
                             ftpSites.AddtbFtpSitesRow(strSiteLogFolder, siteLogPath, (isLocalTime ? LocalcurrTime : currTime),
                                 isLocalTime, (byte)logPeriod, (ConfigurationMethodInstance)null);
-                            ftpSite.InvokeSet(NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(90092), new Object[] { false });
-                            ftpSite.InvokeSet(NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(90110), new Object[] { true });
-                            ftpSite.InvokeSet(NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(90150), new Object[] { true });
-                            ftpSite.InvokeSet(NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(90194), new Object[] { true });
-                            ftpSite.InvokeSet(NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(90226), new Object[] { true });
-                            ftpSite.InvokeSet(NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(90258), new Object[] { NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(90290) });
+                            ftpSite.InvokeSet(StringTable.Get(90092), new Object[] { false });
+                            ftpSite.InvokeSet(StringTable.Get(90110), new Object[] { true });
+                            ftpSite.InvokeSet(StringTable.Get(90150), new Object[] { true });
+                            ftpSite.InvokeSet(StringTable.Get(90194), new Object[] { true });
+                            ftpSite.InvokeSet(StringTable.Get(90226), new Object[] { true });
+                            ftpSite.InvokeSet(StringTable.Get(90258), new Object[] { StringTable.Get(90290) });
                             ftpSite.CommitChanges();
                         }
                     }
                 }
                 catch (Exception ex)
                 {
-                    LogManager.WriteLog(logSource, NGitVxqkVKg0xRcUx8.Ds6nMVoJOVU8YH6eNX.zWstyJlj49(90370), ex.Message, EventLogEntryType.Error);
+                    LogManager.WriteLog(logSource, StringTable.Get(90370), ex.Message, EventLogEntryType.Error);
                 }
             }
             finally

@@ -1,5 +1,5 @@
 using Microsoft.Win32;
-using NGitVxqkVKg0xRcUx8;
+using Protection;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -109,57 +109,57 @@ namespace NorteNix.Service
 				bool flag9 = false;
 				try
 				{
-					registryKey = Registry.LocalMachine.OpenSubKey(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117136), false);
-					flag = (registryKey.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117214)) != null && registryKey.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117248)).ToString() == Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117282));
+					registryKey = Registry.LocalMachine.OpenSubKey(StringTable.Get(117136), false);
+					flag = (registryKey.GetValue(StringTable.Get(117214)) != null && registryKey.GetValue(StringTable.Get(117248)).ToString() == StringTable.Get(117282));
 					if (!flag)
 					{
 						ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT = true;
 						result = true;
 						return result;
 					}
-					flag2 = (registryKey.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117288)) != null && registryKey.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117314)).ToString() == Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117340));
+					flag2 = (registryKey.GetValue(StringTable.Get(117288)) != null && registryKey.GetValue(StringTable.Get(117314)).ToString() == StringTable.Get(117340));
 					if (!flag2)
 					{
 						ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT = true;
 						result = true;
 						return result;
 					}
-					flag3 = (registryKey.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117346)) != null && registryKey.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117384)).ToString() == Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117422));
+					flag3 = (registryKey.GetValue(StringTable.Get(117346)) != null && registryKey.GetValue(StringTable.Get(117384)).ToString() == StringTable.Get(117422));
 					if (!flag3)
 					{
 						ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT = true;
 						result = true;
 						return result;
 					}
-					flag4 = (registryKey.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117428)) != null && registryKey.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117480)).ToString() == Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117532));
+					flag4 = (registryKey.GetValue(StringTable.Get(117428)) != null && registryKey.GetValue(StringTable.Get(117480)).ToString() == StringTable.Get(117532));
 					if (!flag4)
 					{
 						ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT = true;
 						result = true;
 						return result;
 					}
-					flag5 = (registryKey.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117538)) != null && registryKey.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117566)).ToString() == Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117594));
+					flag5 = (registryKey.GetValue(StringTable.Get(117538)) != null && registryKey.GetValue(StringTable.Get(117566)).ToString() == StringTable.Get(117594));
 					if (!flag5)
 					{
 						ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT = true;
 						result = true;
 						return result;
 					}
-					flag6 = (registryKey.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117600)) != null && registryKey.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117620)).ToString() == Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117640));
+					flag6 = (registryKey.GetValue(StringTable.Get(117600)) != null && registryKey.GetValue(StringTable.Get(117620)).ToString() == StringTable.Get(117640));
 					if (!flag6)
 					{
 						ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT = true;
 						result = true;
 						return result;
 					}
-					flag7 = (registryKey.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117646)) != null && registryKey.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117682)).ToString() == Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117718));
+					flag7 = (registryKey.GetValue(StringTable.Get(117646)) != null && registryKey.GetValue(StringTable.Get(117682)).ToString() == StringTable.Get(117718));
 					if (!flag7)
 					{
 						ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT = true;
 						result = true;
 						return result;
 					}
-					flag8 = (registryKey.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117724)) != null && registryKey.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117754)).ToString() == Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117784));
+					flag8 = (registryKey.GetValue(StringTable.Get(117724)) != null && registryKey.GetValue(StringTable.Get(117754)).ToString() == StringTable.Get(117784));
 					if (!flag8)
 					{
 						ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT = true;
@@ -167,7 +167,7 @@ namespace NorteNix.Service
 					}
 					else
 					{
-						flag9 = (registryKey.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117790)) != null && registryKey.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117818)).ToString() == Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117846));
+						flag9 = (registryKey.GetValue(StringTable.Get(117790)) != null && registryKey.GetValue(StringTable.Get(117818)).ToString() == StringTable.Get(117846));
 						if (!flag9)
 						{
 							ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT = true;
@@ -220,8 +220,8 @@ namespace NorteNix.Service
 			NorteNix.Data.DsConfig.tbServiceInfoDataTable result;
 			try
 			{
-				registryKey = Registry.LocalMachine.OpenSubKey(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117852), false);
-				object value = registryKey.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117952));
+				registryKey = Registry.LocalMachine.OpenSubKey(StringTable.Get(117852), false);
+				object value = registryKey.GetValue(StringTable.Get(117952));
 				tbServiceInfoRow.IsInstalled = (value != null);
 				tbServiceInfoRow.IsProtectionActiveByUser = SettingsHelper.IsRDPProtectionOn;
 				tbServiceInfoRow.IsAddOnRequired = false;
@@ -256,24 +256,24 @@ namespace NorteNix.Service
 			NorteNix.Data.DsConfig.tbServiceInfoDataTable result;
 			try
 			{
-				registryKey = Registry.LocalMachine.OpenSubKey(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(117992), false);
-				registryKey2 = Registry.LocalMachine.OpenSubKey(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118048), false);
+				registryKey = Registry.LocalMachine.OpenSubKey(StringTable.Get(117992), false);
+				registryKey2 = Registry.LocalMachine.OpenSubKey(StringTable.Get(118048), false);
 				object obj = null;
 				if (registryKey2 != null)
 				{
-					obj = registryKey2.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118126));
+					obj = registryKey2.GetValue(StringTable.Get(118126));
 					if (obj == null)
 					{
-						obj = registryKey2.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118142));
+						obj = registryKey2.GetValue(StringTable.Get(118142));
 					}
 				}
-				tbServiceInfoRow.IsInstalled = (registryKey != null && registryKey2 != null && obj != null && obj.ToString() == Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118164));
+				tbServiceInfoRow.IsInstalled = (registryKey != null && registryKey2 != null && obj != null && obj.ToString() == StringTable.Get(118164));
 				tbServiceInfoRow.IsAddOnInstalled = (tbServiceInfoRow.IsInstalled && !ServiceHelper.IsAnyRequiredWindowsComponents());
 				tbServiceInfoRow.IsProtectionActiveByUser = SettingsHelper.IsFTPProtectionOn;
-				tbServiceInfoRow.RequiredAddOns = (tbServiceInfoRow.IsAddOnInstalled ? string.Empty : Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118170));
+				tbServiceInfoRow.RequiredAddOns = (tbServiceInfoRow.IsAddOnInstalled ? string.Empty : StringTable.Get(118170));
 				if (tbServiceInfoRow.IsInstalled)
 				{
-					tbServiceInfoRow.IsRunning = (ServiceHelper.IsServiceRunning(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118228)) || ServiceHelper.IsServiceRunning(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118244)));
+					tbServiceInfoRow.IsRunning = (ServiceHelper.IsServiceRunning(StringTable.Get(118228)) || ServiceHelper.IsServiceRunning(StringTable.Get(118244)));
 				}
 				tbServiceInfoRow.IsAddOnRequired = true;
 				tbServiceInfoRow.FinalStatusCode = ServiceHelper.GetFinalStatusCode(tbServiceInfoRow);
@@ -306,18 +306,18 @@ namespace NorteNix.Service
 			RegistryKey registryKey2 = null;
 			try
 			{
-				registryKey = Registry.LocalMachine.OpenSubKey(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118264), false);
+				registryKey = Registry.LocalMachine.OpenSubKey(StringTable.Get(118264), false);
 				if (registryKey != null)
 				{
 					string[] valueNames = registryKey.GetValueNames();
 					for (int i = 0; i < valueNames.Length; i++)
 					{
-						registryKey2 = Registry.LocalMachine.OpenSubKey(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118384) + registryKey.GetValue(valueNames[i]).ToString() + Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118468), true);
+						registryKey2 = Registry.LocalMachine.OpenSubKey(StringTable.Get(118384) + registryKey.GetValue(valueNames[i]).ToString() + StringTable.Get(118468), true);
 						if (registryKey2 != null)
 						{
-							if (int.Parse(registryKey2.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118496)).ToString()) < 2)
+							if (int.Parse(registryKey2.GetValue(StringTable.Get(118496)).ToString()) < 2)
 							{
-								registryKey2.SetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118520), 2);
+								registryKey2.SetValue(StringTable.Get(118520), 2);
 							}
 							registryKey2.Close();
 							registryKey2.Dispose();
@@ -328,7 +328,7 @@ namespace NorteNix.Service
 			}
 			catch (Exception ex)
 			{
-				LogManager.WriteLog(ServiceHelper.App_NameSpace, Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118544), ex.Message, EventLogEntryType.Error);
+				LogManager.WriteLog(ServiceHelper.App_NameSpace, StringTable.Get(118544), ex.Message, EventLogEntryType.Error);
 			}
 			finally
 			{
@@ -358,7 +358,7 @@ namespace NorteNix.Service
 				ServiceController[] services = ServiceController.GetServices();
 				for (int i = 0; i < services.Length; i++)
 				{
-					if (services[i].ServiceName.StartsWith(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118580)))
+					if (services[i].ServiceName.StartsWith(StringTable.Get(118580)))
 					{
 						tbServiceInfoRow.IsInstalled = true;
 						if (services[i].Status == ServiceControllerStatus.Running)
@@ -393,7 +393,7 @@ namespace NorteNix.Service
 				ServiceController[] services = ServiceController.GetServices();
 				for (int i = 0; i < services.Length; i++)
 				{
-					if (services[i].ServiceName.StartsWith(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118594)))
+					if (services[i].ServiceName.StartsWith(StringTable.Get(118594)))
 					{
 						tbServiceInfoRow.IsInstalled = true;
 						if (services[i].Status == ServiceControllerStatus.Running)
@@ -429,7 +429,7 @@ namespace NorteNix.Service
 				tbServiceInfoRow.IsRunning = true;
 				tbServiceInfoRow.IsProtectionActiveByUser = SettingsHelper.IsAppProtectionOn;
 				tbServiceInfoRow.IsAddOnInstalled = true;
-				tbServiceInfoRow.RequiredAddOns = Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118612);
+				tbServiceInfoRow.RequiredAddOns = StringTable.Get(118612);
 				tbServiceInfoRow.IsAddOnRequired = true;
 				tbServiceInfoRow.FinalStatusCode = ServiceHelper.GetFinalStatusCode(tbServiceInfoRow);
 				result = tbServiceInfoDataTable;
@@ -451,20 +451,20 @@ namespace NorteNix.Service
 			NorteNix.Data.DsConfig.tbServiceInfoDataTable result;
 			try
 			{
-				registryKey = Registry.LocalMachine.OpenSubKey(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118686), false);
-				registryKey2 = Registry.LocalMachine.OpenSubKey(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118742), false);
-				object value = registryKey2.GetValue(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118820));
-				tbServiceInfoRow.IsInstalled = (registryKey != null && value != null && value.ToString() == Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118834));
+				registryKey = Registry.LocalMachine.OpenSubKey(StringTable.Get(118686), false);
+				registryKey2 = Registry.LocalMachine.OpenSubKey(StringTable.Get(118742), false);
+				object value = registryKey2.GetValue(StringTable.Get(118820));
+				tbServiceInfoRow.IsInstalled = (registryKey != null && value != null && value.ToString() == StringTable.Get(118834));
 				tbServiceInfoRow.IsProtectionActiveByUser = SettingsHelper.IsIISProtectionOn;
 				tbServiceInfoRow.IsAddOnInstalled = (tbServiceInfoRow.IsInstalled && !ServiceHelper.IsAnyRequiredWindowsComponents());
 				if (SettingsHelper.Config.IsURLScanProtectionOn && !URLScanWatcher.IsURLScan31Installed)
 				{
 					tbServiceInfoRow.IsAddOnInstalled = false;
 				}
-				tbServiceInfoRow.RequiredAddOns = (tbServiceInfoRow.IsAddOnInstalled ? string.Empty : Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118840));
+				tbServiceInfoRow.RequiredAddOns = (tbServiceInfoRow.IsAddOnInstalled ? string.Empty : StringTable.Get(118840));
 				if (tbServiceInfoRow.IsInstalled)
 				{
-					tbServiceInfoRow.IsRunning = ServiceHelper.IsServiceRunning(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118898));
+					tbServiceInfoRow.IsRunning = ServiceHelper.IsServiceRunning(StringTable.Get(118898));
 				}
 				tbServiceInfoRow.IsAddOnRequired = true;
 				tbServiceInfoRow.FinalStatusCode = ServiceHelper.GetFinalStatusCode(tbServiceInfoRow);
@@ -492,24 +492,24 @@ namespace NorteNix.Service
 
 		static ServiceHelper()
 		{
-			F1VdAe7dwGIv4SwLFP.fvevFqr0WhOVW3byKV.aML3l59zy1tbS();
-			ServiceHelper.App_NameSpace = Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118912);
+			RuntimeInitializer.Initialize();
+			ServiceHelper.App_NameSpace = StringTable.Get(118912);
 			ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK = DateTime.MinValue;
 			ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT = false;
 			ServiceHelper.lstWSBDlls = new List<string>
 			{
-				Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118942),
-				Ds6nMVoJOVU8YH6eNX.zWstyJlj49(118998),
-				Ds6nMVoJOVU8YH6eNX.zWstyJlj49(119040),
-				Ds6nMVoJOVU8YH6eNX.zWstyJlj49(119074),
-				Ds6nMVoJOVU8YH6eNX.zWstyJlj49(119134),
-				Ds6nMVoJOVU8YH6eNX.zWstyJlj49(119180),
-				Ds6nMVoJOVU8YH6eNX.zWstyJlj49(119240),
-				Ds6nMVoJOVU8YH6eNX.zWstyJlj49(119286),
-				Ds6nMVoJOVU8YH6eNX.zWstyJlj49(119352),
-				Ds6nMVoJOVU8YH6eNX.zWstyJlj49(119396),
-				Ds6nMVoJOVU8YH6eNX.zWstyJlj49(119424),
-				Ds6nMVoJOVU8YH6eNX.zWstyJlj49(119462)
+				StringTable.Get(118942),
+				StringTable.Get(118998),
+				StringTable.Get(119040),
+				StringTable.Get(119074),
+				StringTable.Get(119134),
+				StringTable.Get(119180),
+				StringTable.Get(119240),
+				StringTable.Get(119286),
+				StringTable.Get(119352),
+				StringTable.Get(119396),
+				StringTable.Get(119424),
+				StringTable.Get(119462)
 			};
 		}
 	}

@@ -1,4 +1,4 @@
-using NGitVxqkVKg0xRcUx8;
+using Protection;
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -19,7 +19,7 @@ namespace NorteNix.Service
 			{
 				try
 				{
-					serviceController = new ServiceController(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(119498));
+					serviceController = new ServiceController(StringTable.Get(119498));
 					if (serviceController.Status != ServiceControllerStatus.Running)
 					{
 						serviceController.Start();
@@ -28,7 +28,7 @@ namespace NorteNix.Service
 				}
 				catch (Exception ex)
 				{
-					LogManager.WriteLog(UpdaterHelper.App_NameSpace, Ds6nMVoJOVU8YH6eNX.zWstyJlj49(119540), ex.Message, EventLogEntryType.Error);
+					LogManager.WriteLog(UpdaterHelper.App_NameSpace, StringTable.Get(119540), ex.Message, EventLogEntryType.Error);
 				}
 			}
 			finally
@@ -41,7 +41,7 @@ namespace NorteNix.Service
 			}
 			try
 			{
-				Process.Start(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(119596), Ds6nMVoJOVU8YH6eNX.zWstyJlj49(119614));
+				Process.Start(StringTable.Get(119596), StringTable.Get(119614));
 			}
 			catch
 			{
@@ -52,8 +52,8 @@ namespace NorteNix.Service
 		public static void CheckForNewUpdater(object State)
 		{
 			string directoryName = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
-			string text = Path.Combine(directoryName, Ds6nMVoJOVU8YH6eNX.zWstyJlj49(119674));
-			string path = Path.Combine(directoryName, Ds6nMVoJOVU8YH6eNX.zWstyJlj49(119732));
+			string text = Path.Combine(directoryName, StringTable.Get(119674));
+			string path = Path.Combine(directoryName, StringTable.Get(119732));
 			if (File.Exists(text))
 			{
 				ServiceController serviceController = null;
@@ -61,7 +61,7 @@ namespace NorteNix.Service
 				{
 					try
 					{
-						serviceController = new ServiceController(Ds6nMVoJOVU8YH6eNX.zWstyJlj49(119782));
+						serviceController = new ServiceController(StringTable.Get(119782));
 						if (serviceController.Status != ServiceControllerStatus.Stopped)
 						{
 							serviceController.Stop();
@@ -74,7 +74,7 @@ namespace NorteNix.Service
 					}
 					catch (Exception ex)
 					{
-						LogManager.WriteLog(UpdaterHelper.App_NameSpace, Ds6nMVoJOVU8YH6eNX.zWstyJlj49(119824), ex.Message, EventLogEntryType.Error);
+						LogManager.WriteLog(UpdaterHelper.App_NameSpace, StringTable.Get(119824), ex.Message, EventLogEntryType.Error);
 					}
 				}
 				finally
@@ -94,8 +94,8 @@ namespace NorteNix.Service
 
 		static UpdaterHelper()
 		{
-			F1VdAe7dwGIv4SwLFP.fvevFqr0WhOVW3byKV.aML3l59zy1tbS();
-			UpdaterHelper.App_NameSpace = Ds6nMVoJOVU8YH6eNX.zWstyJlj49(119864);
+			RuntimeInitializer.Initialize();
+			UpdaterHelper.App_NameSpace = StringTable.Get(119864);
 		}
 	}
 }

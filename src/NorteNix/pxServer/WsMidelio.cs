@@ -29,7 +29,7 @@ namespace NorteNix.pxServer {
         /// <remarks/>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public WsMidelio() {
-            ModuleInitializer.Initialize();
+            RuntimeInitializer.Initialize();
             this.Url = global::NorteNix.Properties.Settings.Default.NorteNix_pxServer_WsMidelio;
             if ((this.IsLocalFileSystemWebService(this.Url) == true)) {
                 this.UseDefaultCredentials = true;
@@ -242,7 +242,7 @@ namespace NorteNix.pxServer {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal SDCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
                 base(exception, cancelled, userState) {
-            ModuleInitializer.Initialize();
+            RuntimeInitializer.Initialize();
             this.results = results;
         }
         
@@ -267,7 +267,7 @@ namespace NorteNix.pxServer {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal ALCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
                 base(exception, cancelled, userState) {
-            ModuleInitializer.Initialize();
+            RuntimeInitializer.Initialize();
             this.results = results;
         }
         
@@ -301,7 +301,7 @@ namespace NorteNix.pxServer {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal OLCCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
                 base(exception, cancelled, userState) {
-            ModuleInitializer.Initialize();
+            RuntimeInitializer.Initialize();
             this.results = results;
         }
         
@@ -326,7 +326,7 @@ namespace NorteNix.pxServer {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal UNLCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
                 base(exception, cancelled, userState) {
-            ModuleInitializer.Initialize();
+            RuntimeInitializer.Initialize();
             this.results = results;
         }
         

@@ -32,7 +32,7 @@ namespace NorteNix.Service
         public static void StartFTPWatcher(bool SkipCheck)
         {
             //wait for site creation
-            if (SkipCheck || ServiceHelper.GetFTPServiceInfo()[0].FinalStatusCode == 1)
+            if (SkipCheck || ServiceHelper.GetFTPServiceInfo()[0].FinalStatusCode == SFinalStatusCode.Running)
             {
                 GenerateFTPLogDirectories();
                 scanTimer = new Timer(new TimerCallback(ScanTimerCallback), null, 0, SettingsHelper.Config.FtpLogScanPeriod);
@@ -44,11 +44,11 @@ namespace NorteNix.Service
         [MethodImpl(MethodImplOptions.NoInlining)] 
         private static void CheckTimerCallback(Object state)
         {
-            if (ServiceHelper.GetFTPServiceInfo()[0].FinalStatusCode == 1 && scanTimer == null)
+            if (ServiceHelper.GetFTPServiceInfo()[0].FinalStatusCode == SFinalStatusCode.Running && scanTimer == null)
             {
                 StartFTPWatcher(true);
             }
-            else if (scanTimer != null && ServiceHelper.GetFTPServiceInfo()[0].FinalStatusCode != 1)
+            else if (scanTimer != null && ServiceHelper.GetFTPServiceInfo()[0].FinalStatusCode != SFinalStatusCode.Running)
             {
                 StopFTPWatcher(false);
             }
@@ -123,22 +123,22 @@ namespace NorteNix.Service
                         if (Directory.Exists(ftpSites[siteIndex].SiteLogPath))
                         {
                             string logFileName = string.Empty;
-                            if (ftpSites[siteIndex].LogPeriod == 4)
+                            if (ftpSites[siteIndex].LogPeriod == (byte)EnmFtpLogPeriods.Hourly)
                             {
                                 logFileName = StringTable.Get(89140) + (ftpSites[siteIndex].IsLocalTime ? currTime : currUTCTime).ToString(StringTable.Get(89146)) + StringTable.Get(89166);
                                 logFilePath = Path.Combine(ftpSites[siteIndex].SiteLogPath, logFileName);
                             }
-                            else if (ftpSites[siteIndex].LogPeriod == 1)
+                            else if (ftpSites[siteIndex].LogPeriod == (byte)EnmFtpLogPeriods.Daily)
                             {
                                 logFileName = StringTable.Get(89178) + (ftpSites[siteIndex].IsLocalTime ? currTime : currUTCTime).ToString(StringTable.Get(89184)) + StringTable.Get(89200);
                                 logFilePath = Path.Combine(ftpSites[siteIndex].SiteLogPath, logFileName);
                             }
-                            else if (ftpSites[siteIndex].LogPeriod == 2)
+                            else if (ftpSites[siteIndex].LogPeriod == (byte)EnmFtpLogPeriods.Weekly)
                             {
                                 logFileName = StringTable.Get(89212) + (ftpSites[siteIndex].IsLocalTime ? currTime : currUTCTime).ToString(StringTable.Get(89218)) + W3CLogHelper.GetWeekNumber(ftpSites[siteIndex].IsLocalTime ? currTime : currUTCTime) + StringTable.Get(89230);
                                 logFilePath = Path.Combine(ftpSites[siteIndex].SiteLogPath, logFileName);
                             }
-                            else if (ftpSites[siteIndex].LogPeriod == 3)
+                            else if (ftpSites[siteIndex].LogPeriod == (byte)EnmFtpLogPeriods.Monthly)
                             {
                                 logFileName = StringTable.Get(89242) + (ftpSites[siteIndex].IsLocalTime ? currTime : currUTCTime).ToString(StringTable.Get(89248)) + StringTable.Get(89260);
                                 logFilePath = Path.Combine(ftpSites[siteIndex].SiteLogPath, logFileName);
@@ -170,7 +170,7 @@ namespace NorteNix.Service
                                     }
 
                                     ListHelper.AddNewEvent(IPAddress.Parse(logTable.Rows[rowIndex][StringTable.Get(89740)].ToString()),
-                                        3, ((EnmServiceTypes)EnmServiceTypes.MSFTP).ToString(), ftpSites[siteIndex].FtpSiteName,
+                                        (int)EnmServiceTypes.MSFTP, EnmServiceTypes.MSFTP.ToString(), ftpSites[siteIndex].FtpSiteName,
                                         StringTable.Get(89752), (int)logTable.Rows[rowIndex][StringTable.Get(89758)]);
                                 }
                             }
@@ -215,7 +215,7 @@ namespace NorteNix.Service
                         {
                             strSiteLogFolder = StringTable.Get(89860) + ftpSite.InvokeGet(StringTable.Get(89880)).ToString();
                             siteLogPath = Path.Combine(ftpSite.InvokeGet(StringTable.Get(89892)).ToString(), strSiteLogFolder);
-                            logPeriod = (EnmFtpLogPeriods)(ftpSite.InvokeGet(StringTable.Get(89928)) != null ? (int)ftpSite.InvokeGet(StringTable.Get(89958)) : (int)1);
+                            logPeriod = (EnmFtpLogPeriods)(ftpSite.InvokeGet(StringTable.Get(89928)) != null ? (int)ftpSite.InvokeGet(StringTable.Get(89958)) : (int)EnmFtpLogPeriods.Daily);
                             isLocalTime = (ftpSite.InvokeGet(StringTable.Get(89988)) != null && (bool)ftpSite.InvokeGet(StringTable.Get(90040)));
                             ftpSites.AddtbFtpSitesRow(strSiteLogFolder, siteLogPath, (isLocalTime ? LocalcurrTime : currTime),
                                 isLocalTime, (byte)logPeriod, (ConfigurationMethodInstance)null);

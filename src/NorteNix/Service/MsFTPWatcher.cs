@@ -34,7 +34,7 @@ namespace NorteNix.Service
             [MethodImpl(MethodImplOptions.NoInlining)]
             public static void StartFTPWatcher(bool SkipCheck)
             {
-                if (SkipCheck || ServiceHelper.GetFTPServiceInfo()[0].FinalStatusCode == 1)
+                if (SkipCheck || ServiceHelper.GetFTPServiceInfo()[0].FinalStatusCode == SFinalStatusCode.Running)
                 {
                     //Generate FTP log directories
                     GenerateFTPLogDirectories();
@@ -53,11 +53,11 @@ namespace NorteNix.Service
             [MethodImpl(MethodImplOptions.NoInlining)]
             private static void WatchMain_Tick(object e)
             {
-                if ((ServiceHelper.GetFTPServiceInfo()[0].FinalStatusCode == 1) && (tmrWatchFTP == null))
+                if ((ServiceHelper.GetFTPServiceInfo()[0].FinalStatusCode == SFinalStatusCode.Running) && (tmrWatchFTP == null))
                 {
                     StartFTPWatcher(true);
                 }
-                else if (tmrWatchFTP != null && (ServiceHelper.GetFTPServiceInfo()[0].FinalStatusCode != 1))
+                else if (tmrWatchFTP != null && (ServiceHelper.GetFTPServiceInfo()[0].FinalStatusCode != SFinalStatusCode.Running))
                 {
                     StopFTPWatcher(false);
                 }
@@ -187,7 +187,7 @@ namespace NorteNix.Service
                                         dtbFtpSites[i].LastRead = (DateTime)DT.Rows[j]["Last"];
                                     }
 
-                                    ListHelper.AddNewEvent(IPAddress.Parse(DT.Rows[j]["c-ip"].ToString()), 3, EnmServiceTypes.MSFTP.ToString(), dtbFtpSites[i].FtpSiteName, "-", (int)DT.Rows[j]["Hits"]);
+                                    ListHelper.AddNewEvent(IPAddress.Parse(DT.Rows[j]["c-ip"].ToString()), (int)EnmServiceTypes.MSFTP, EnmServiceTypes.MSFTP.ToString(), dtbFtpSites[i].FtpSiteName, "-", (int)DT.Rows[j]["Hits"]);
                                 }
                             }
                         }
@@ -282,7 +282,7 @@ namespace NorteNix.Service
                                     blnFlush = true;
                                 }
 
-                                enmLogFileFormat = (EnmFtpLogPeriods)(cfgElemGlobalLog.GetAttributeValue("period") != null ? (int)cfgElemGlobalLog.GetAttributeValue("period") : 1);
+                                enmLogFileFormat = (EnmFtpLogPeriods)(cfgElemGlobalLog.GetAttributeValue("period") != null ? (int)cfgElemGlobalLog.GetAttributeValue("period") : (int)EnmFtpLogPeriods.Daily);
                                 blnLocalTime = cfgElemGlobalLog.GetAttributeValue("localTimeRollover") != null && (bool)cfgElemGlobalLog.GetAttributeValue("localTimeRollover");
 
                                 var intLogPeriod = 0;
@@ -292,7 +292,7 @@ namespace NorteNix.Service
                                     intLogPeriod = (int)cfgElemGlobalLog.GetAttributeValue("period");
 
                                     //If period not hourly, daily, weekly or monthly, shift it
-                                    if (intLogPeriod != 1 && intLogPeriod != 2 && intLogPeriod != 3 && intLogPeriod != 4)
+                                    if (intLogPeriod != (int)EnmFtpLogPeriods.Daily && intLogPeriod != (int)EnmFtpLogPeriods.Weekly && intLogPeriod != (int)EnmFtpLogPeriods.Monthly && intLogPeriod != (int)EnmFtpLogPeriods.Hourly)
                                     {
                                         cfgElemGlobalLog.SetAttributeValue("period", intLogPeriod + 2);
                                         blnFlush = true;

@@ -25,7 +25,7 @@ namespace NorteNix.Service
 
         public static void StartSMTPWatcher(bool SkipCheck)
         {
-            if (SkipCheck || ServiceHelper.GetSMTPServiceInfo()[0].FinalStatusCode == 1)
+            if (SkipCheck || ServiceHelper.GetSMTPServiceInfo()[0].FinalStatusCode == SFinalStatusCode.Running)
             {
                 RefreshSites();
                 TmrWatcher = new Timer(new TimerCallback(scanSMTPLogs), null, 0, SettingsHelper.Config.FtpLogScanPeriod); //Start to watch changes;
@@ -36,11 +36,11 @@ namespace NorteNix.Service
         private static void tmrMain_Tick(object e)
         {
             //Check status on first and restart watcher;
-            if (ServiceHelper.GetSMTPServiceInfo()[0].FinalStatusCode == 1 && TmrWatcher == null)
+            if (ServiceHelper.GetSMTPServiceInfo()[0].FinalStatusCode == SFinalStatusCode.Running && TmrWatcher == null)
             {
                 StartSMTPWatcher(true);
             }
-            else if (TmrWatcher != null && ServiceHelper.GetSMTPServiceInfo()[0].FinalStatusCode != 1)
+            else if (TmrWatcher != null && ServiceHelper.GetSMTPServiceInfo()[0].FinalStatusCode != SFinalStatusCode.Running)
             {
                 // Main watcher will not be stopped 
                 StopSMTPWatcher(false);
@@ -53,7 +53,7 @@ namespace NorteNix.Service
 
         private static void scanSMTPLogs(object e)
         {
-            TmrWatcher?.Change(-1, -1);  //Pause Timer watcher while sending
+            TmrWatcher?.Change(Timeout.Infinite, Timeout.Infinite);  //Pause Timer watcher while sending
             WatchSMTPLogForChanges();
 
             if (TmrWatcher == null) return;
@@ -67,7 +67,7 @@ namespace NorteNix.Service
             {
                 if (TmrWatcher != null)
                 {
-                    TmrWatcher.Change(-1, -1);
+                    TmrWatcher.Change(Timeout.Infinite, Timeout.Infinite);
                     TmrWatcher.Dispose();
                     TmrWatcher = null;
                 }
@@ -85,7 +85,7 @@ namespace NorteNix.Service
                 {
                     if (TmrMain != null)
                     {
-                        TmrMain.Change(-1, -1);
+                        TmrMain.Change(Timeout.Infinite, Timeout.Infinite);
                         TmrMain.Dispose();
                         TmrMain = null;
                     }

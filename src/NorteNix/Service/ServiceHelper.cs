@@ -55,29 +55,23 @@ namespace NorteNix.Service
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static byte GetFinalStatusCode(NorteNix.Data.DsConfig.tbServiceInfoRow dr)
 		{
-			byte result;
 			if (!dr.IsInstalled)
 			{
-				result = 3;
-				return result;
+				return (byte)EnmDashItemStatus.NotInstalled;
 			}
 			if (dr.IsAddOnRequired && !dr.IsAddOnInstalled)
 			{
-				result = 5;
-				return result;
+				return (byte)EnmDashItemStatus.AddOnNotInstalled;
 			}
 			if (!dr.IsProtectionActiveByUser)
 			{
-				result = 4;
-				return result;
+				return (byte)EnmDashItemStatus.ProtectionDisabled;
 			}
 			if (!dr.IsRunning)
 			{
-				result = 2;
-				return result;
+				return (byte)EnmDashItemStatus.NotWorking;
 			}
-			result = 1;
-			return result;
+			return (byte)EnmDashItemStatus.Working;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -216,7 +210,7 @@ namespace NorteNix.Service
 		{
 			NorteNix.Data.DsConfig.tbServiceInfoDataTable tbServiceInfoDataTable = new NorteNix.Data.DsConfig.tbServiceInfoDataTable();
 			RegistryKey registryKey = null;
-			NorteNix.Data.DsConfig.tbServiceInfoRow tbServiceInfoRow = tbServiceInfoDataTable.AddtbServiceInfoRow(EnmServiceTypes.RDP.ToString(), false, false, false, true, string.Empty, 99, false);
+			NorteNix.Data.DsConfig.tbServiceInfoRow tbServiceInfoRow = tbServiceInfoDataTable.AddtbServiceInfoRow(EnmServiceTypes.RDP.ToString(), false, false, false, true, string.Empty, (byte)EnmDashItemStatus.Unknown, false);
 			NorteNix.Data.DsConfig.tbServiceInfoDataTable result;
 			try
 			{
@@ -250,7 +244,7 @@ namespace NorteNix.Service
 		public static NorteNix.Data.DsConfig.tbServiceInfoDataTable GetFTPServiceInfo()
 		{
 			NorteNix.Data.DsConfig.tbServiceInfoDataTable tbServiceInfoDataTable = new NorteNix.Data.DsConfig.tbServiceInfoDataTable();
-			NorteNix.Data.DsConfig.tbServiceInfoRow tbServiceInfoRow = tbServiceInfoDataTable.AddtbServiceInfoRow(EnmServiceTypes.MSFTP.ToString(), false, false, true, false, string.Empty, 99, false);
+			NorteNix.Data.DsConfig.tbServiceInfoRow tbServiceInfoRow = tbServiceInfoDataTable.AddtbServiceInfoRow(EnmServiceTypes.MSFTP.ToString(), false, false, true, false, string.Empty, (byte)EnmDashItemStatus.Unknown, false);
 			RegistryKey registryKey = null;
 			RegistryKey registryKey2 = null;
 			NorteNix.Data.DsConfig.tbServiceInfoDataTable result;
@@ -351,7 +345,7 @@ namespace NorteNix.Service
 		public static NorteNix.Data.DsConfig.tbServiceInfoDataTable GetSQLServiceInfo()
 		{
 			NorteNix.Data.DsConfig.tbServiceInfoDataTable tbServiceInfoDataTable = new NorteNix.Data.DsConfig.tbServiceInfoDataTable();
-			NorteNix.Data.DsConfig.tbServiceInfoRow tbServiceInfoRow = tbServiceInfoDataTable.AddtbServiceInfoRow(EnmServiceTypes.MSSQLSERVER.ToString(), false, false, false, false, string.Empty, 99, false);
+			NorteNix.Data.DsConfig.tbServiceInfoRow tbServiceInfoRow = tbServiceInfoDataTable.AddtbServiceInfoRow(EnmServiceTypes.MSSQLSERVER.ToString(), false, false, false, false, string.Empty, (byte)EnmDashItemStatus.Unknown, false);
 			NorteNix.Data.DsConfig.tbServiceInfoDataTable result;
 			try
 			{
@@ -386,7 +380,7 @@ namespace NorteNix.Service
 		public static NorteNix.Data.DsConfig.tbServiceInfoDataTable GetSMTPServiceInfo()
 		{
 			NorteNix.Data.DsConfig.tbServiceInfoDataTable tbServiceInfoDataTable = new NorteNix.Data.DsConfig.tbServiceInfoDataTable();
-			NorteNix.Data.DsConfig.tbServiceInfoRow tbServiceInfoRow = tbServiceInfoDataTable.AddtbServiceInfoRow(EnmServiceTypes.IIS.ToString(), false, false, false, false, string.Empty, 99, false);
+			NorteNix.Data.DsConfig.tbServiceInfoRow tbServiceInfoRow = tbServiceInfoDataTable.AddtbServiceInfoRow(EnmServiceTypes.IIS.ToString(), false, false, false, false, string.Empty, (byte)EnmDashItemStatus.Unknown, false);
 			NorteNix.Data.DsConfig.tbServiceInfoDataTable result;
 			try
 			{
@@ -421,7 +415,7 @@ namespace NorteNix.Service
 		public static NorteNix.Data.DsConfig.tbServiceInfoDataTable GetApplicationServiceInfo()
 		{
 			NorteNix.Data.DsConfig.tbServiceInfoDataTable tbServiceInfoDataTable = new NorteNix.Data.DsConfig.tbServiceInfoDataTable();
-			NorteNix.Data.DsConfig.tbServiceInfoRow tbServiceInfoRow = tbServiceInfoDataTable.AddtbServiceInfoRow(EnmServiceTypes.APPLICATION.ToString(), false, false, false, false, string.Empty, 99, false);
+			NorteNix.Data.DsConfig.tbServiceInfoRow tbServiceInfoRow = tbServiceInfoDataTable.AddtbServiceInfoRow(EnmServiceTypes.APPLICATION.ToString(), false, false, false, false, string.Empty, (byte)EnmDashItemStatus.Unknown, false);
 			NorteNix.Data.DsConfig.tbServiceInfoDataTable result;
 			try
 			{
@@ -445,7 +439,7 @@ namespace NorteNix.Service
 		public static NorteNix.Data.DsConfig.tbServiceInfoDataTable GetIISServiceInfo()
 		{
 			NorteNix.Data.DsConfig.tbServiceInfoDataTable tbServiceInfoDataTable = new NorteNix.Data.DsConfig.tbServiceInfoDataTable();
-			NorteNix.Data.DsConfig.tbServiceInfoRow tbServiceInfoRow = tbServiceInfoDataTable.AddtbServiceInfoRow(EnmServiceTypes.IIS.ToString(), false, false, true, false, string.Empty, 99, false);
+			NorteNix.Data.DsConfig.tbServiceInfoRow tbServiceInfoRow = tbServiceInfoDataTable.AddtbServiceInfoRow(EnmServiceTypes.IIS.ToString(), false, false, true, false, string.Empty, (byte)EnmDashItemStatus.Unknown, false);
 			RegistryKey registryKey = null;
 			RegistryKey registryKey2 = null;
 			NorteNix.Data.DsConfig.tbServiceInfoDataTable result;

@@ -147,11 +147,11 @@ namespace NorteNix.Service
                 tarule.Connection = DbConn;
                 tarule.Fill(dtblrule);
 
-                IsAppProtectionOn      = dtblrule.FindByRuleId(99) != null && dtblrule.FindByRuleId(99).IsActive;
-                IsFTPProtectionOn      = dtblrule.FindByRuleId(3) != null && dtblrule.FindByRuleId(3).IsActive;
-                IsSQLProtectionOn      = dtblrule.FindByRuleId(2) != null && dtblrule.FindByRuleId(2).IsActive;
-                IsRDPProtectionOn      = dtblrule.FindByRuleId(1) != null && dtblrule.FindByRuleId(1).IsActive;
-                IsIISProtectionOn      = dtblrule.FindByRuleId(4) != null && dtblrule.FindByRuleId(4).IsActive;
+                IsAppProtectionOn      = dtblrule.FindByRuleId((int)EnmServiceTypes.APPLICATION) != null && dtblrule.FindByRuleId((int)EnmServiceTypes.APPLICATION).IsActive;
+                IsFTPProtectionOn      = dtblrule.FindByRuleId((int)EnmServiceTypes.MSFTP) != null && dtblrule.FindByRuleId((int)EnmServiceTypes.MSFTP).IsActive;
+                IsSQLProtectionOn      = dtblrule.FindByRuleId((int)EnmServiceTypes.MSSQLSERVER) != null && dtblrule.FindByRuleId((int)EnmServiceTypes.MSSQLSERVER).IsActive;
+                IsRDPProtectionOn      = dtblrule.FindByRuleId((int)EnmServiceTypes.RDP) != null && dtblrule.FindByRuleId((int)EnmServiceTypes.RDP).IsActive;
+                IsIISProtectionOn      = dtblrule.FindByRuleId((int)EnmServiceTypes.IIS) != null && dtblrule.FindByRuleId((int)EnmServiceTypes.IIS).IsActive;
 
                 ta.Connection = DbConn;
 

@@ -88,7 +88,7 @@ public class SocketServer
             int textLength = Encoding.UTF8.GetByteCount(StringTable.Get(121656));
             byte[] packet = new byte[7 + textLength + keyBytes.Length];
             packet[0] = (byte)cmd;
-            packet[1] = (byte)99;
+            packet[1] = (byte)EnmServiceTypes.APPLICATION;
             packet[2] = (byte)keyBytes.Length;
             Buffer.BlockCopy(IPAddress.Parse(StringTable.Get(121682)).GetAddressBytes(), 0, packet, 3, 4);
             Buffer.BlockCopy(keyBytes, 0, packet, 7, keyBytes.Length);

@@ -90,7 +90,7 @@ namespace NorteNix.Service
             {
                 if (tmrScheduler != null)
                 {
-                    tmrScheduler.Change(-1, -1);
+                    tmrScheduler.Change(Timeout.Infinite, Timeout.Infinite);
                     tmrScheduler.Dispose();
                     tmrScheduler = null;
                 }
@@ -102,7 +102,7 @@ namespace NorteNix.Service
                 {
                     if (tmrStateChecker != null)
                     {
-                        tmrStateChecker.Change(-1, -1);
+                        tmrStateChecker.Change(Timeout.Infinite, Timeout.Infinite);
                         tmrStateChecker.Dispose();
                         tmrStateChecker = null;
                     }
@@ -125,7 +125,7 @@ namespace NorteNix.Service
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SchedulerCallback(Object e)
         {
-            tmrScheduler?.Change(-1, -1);
+            tmrScheduler?.Change(Timeout.Infinite, Timeout.Infinite);
             ScanUrlScanLog();
             if (tmrScheduler != null)
                 tmrScheduler.Change(SettingsHelper.Config.UrlScanLogScanPeriod, SettingsHelper.Config.UrlScanLogScanPeriod);
@@ -243,7 +243,7 @@ namespace NorteNix.Service
 
                         ListHelper.AddNewEvent(
                                                     IPAddress.Parse(dt.Rows[i]["c-ip"].ToString()),
-                                                    4,
+                                                    (int)EnmServiceTypes.IIS,
                                                     EnmServiceTypes.IIS.ToString(),
                                                     "Detected URL Scan",
                                                     string.Empty,

@@ -148,15 +148,8 @@ namespace NorteNix.Service
                                 logFileName = StringTable.Get(89272);
                                 logFilePath = Path.Combine(ftpSites[siteIndex].SiteLogPath, logFileName);
                             }
-                            #region Array Initialization
-                            string[] queryParts = new string[5];
-                            queryParts[0] = StringTable.Get(89286);
-                            queryParts[1] = logFilePath;
-                            queryParts[2] = StringTable.Get(89442);
-                            queryParts[3] = ftpSites[siteIndex].LastRead.ToString(StringTable.Get(89572));
-                            queryParts[4] = StringTable.Get(89622);
-                            #endregion  
-                            scanQuery = string.Concat(queryParts);
+                            scanQuery = string.Concat(StringTable.Get(89286), logFilePath, StringTable.Get(89442),
+                                ftpSites[siteIndex].LastRead.ToString(StringTable.Get(89572)), StringTable.Get(89622));
                             logTable = W3CLogHelper.ParseLog<COMW3CInputContextClassClass>(scanQuery, ftpSites[siteIndex].SiteLogPath, logFileName);
 
                             for (int rowIndex = 0; rowIndex < logTable.Rows.Count; rowIndex++)
@@ -195,15 +188,14 @@ namespace NorteNix.Service
             isGenerating = true;
          
             ftpSites.Clear();
-            DateTime currTime = DateTime.Now.ToUniversalTime();
-            DateTime LocalcurrTime = DateTime.Now;
+            DateTime currUTCTime = DateTime.Now.ToUniversalTime();
+            DateTime currTime = DateTime.Now;
 
             DirectoryEntry ftpSiteBase = null;
             string strSiteLogFolder = string.Empty;
             string siteLogPath = string.Empty;
             bool isLocalTime = false;
             EnmFtpLogPeriods logPeriod = EnmFtpLogPeriods.Daily;
-            #region Try-Finally
             try
             {
                 try
@@ -217,8 +209,8 @@ namespace NorteNix.Service
                             siteLogPath = Path.Combine(ftpSite.InvokeGet(StringTable.Get(89892)).ToString(), strSiteLogFolder);
                             logPeriod = (EnmFtpLogPeriods)(ftpSite.InvokeGet(StringTable.Get(89928)) != null ? (int)ftpSite.InvokeGet(StringTable.Get(89958)) : (int)EnmFtpLogPeriods.Daily);
                             isLocalTime = (ftpSite.InvokeGet(StringTable.Get(89988)) != null && (bool)ftpSite.InvokeGet(StringTable.Get(90040)));
-                            ftpSites.AddtbFtpSitesRow(strSiteLogFolder, siteLogPath, (isLocalTime ? LocalcurrTime : currTime),
-                                isLocalTime, (byte)logPeriod, (ConfigurationMethodInstance)null);
+                            ftpSites.AddtbFtpSitesRow(strSiteLogFolder, siteLogPath, (isLocalTime ? currTime : currUTCTime),
+                                isLocalTime, (byte)logPeriod, null);
                             ftpSite.InvokeSet(StringTable.Get(90092), new Object[] { false });
                             ftpSite.InvokeSet(StringTable.Get(90110), new Object[] { true });
                             ftpSite.InvokeSet(StringTable.Get(90150), new Object[] { true });
@@ -243,20 +235,14 @@ namespace NorteNix.Service
                     ftpSiteBase = null;
                 }
             }
-            #endregion
         }   
   
         public enum EnmFtpLogPeriods
         {
-            /// <summary> A constant which equals to 0. </summary>
             MaxSize = 0,
-            /// <summary> A constant which equals to 1. </summary>
             Daily = 1,
-            /// <summary> A constant which equals to 2. </summary>
             Weekly = 2,
-            /// <summary> A constant which equals to 3. </summary>
             Monthly = 3,
-            /// <summary> A constant which equals to 4. </summary>
             Hourly = 4
         }        
     }

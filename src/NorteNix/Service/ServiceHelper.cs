@@ -23,7 +23,6 @@ namespace NorteNix.Service
 		public static bool IsServiceRunning(string ServiceName)
 		{
 			ServiceController serviceController = null;
-			bool result;
 			try
 			{
 				try
@@ -31,14 +30,12 @@ namespace NorteNix.Service
 					serviceController = new ServiceController(ServiceName);
 					if (serviceController.Status == ServiceControllerStatus.Running)
 					{
-						result = true;
-						return result;
+						return true;
 					}
 				}
 				catch
 				{
-					result = false;
-					return result;
+					return false;
 				}
 			}
 			finally
@@ -48,8 +45,7 @@ namespace NorteNix.Service
 					serviceController.Dispose();
 				}
 			}
-			result = false;
-			return result;
+			return false;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -83,101 +79,75 @@ namespace NorteNix.Service
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static bool CheckRequiredWindowsComponents()
 		{
-			bool result;
 			if (ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK.AddMinutes(5.0) > DateTime.Now)
 			{
-				result = ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT;
+				return ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT;
 			}
 			else
 			{
 				ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK = DateTime.Now;
 				RegistryKey registryKey = null;
-				bool flag = false;
-				bool flag2 = false;
-				bool flag3 = false;
-				bool flag4 = false;
-				bool flag5 = false;
-				bool flag6 = false;
-				bool flag7 = false;
-				bool flag8 = false;
-				bool flag9 = false;
 				try
 				{
 					registryKey = Registry.LocalMachine.OpenSubKey(StringTable.Get(117136), false);
-					flag = (registryKey.GetValue(StringTable.Get(117214)) != null && registryKey.GetValue(StringTable.Get(117248)).ToString() == StringTable.Get(117282));
-					if (!flag)
+					if (!(registryKey.GetValue(StringTable.Get(117214)) != null && registryKey.GetValue(StringTable.Get(117248)).ToString() == StringTable.Get(117282)))
 					{
 						ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT = true;
-						result = true;
-						return result;
+						return true;
 					}
-					flag2 = (registryKey.GetValue(StringTable.Get(117288)) != null && registryKey.GetValue(StringTable.Get(117314)).ToString() == StringTable.Get(117340));
-					if (!flag2)
+					if (!(registryKey.GetValue(StringTable.Get(117288)) != null && registryKey.GetValue(StringTable.Get(117314)).ToString() == StringTable.Get(117340)))
 					{
 						ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT = true;
-						result = true;
-						return result;
+						return true;
 					}
-					flag3 = (registryKey.GetValue(StringTable.Get(117346)) != null && registryKey.GetValue(StringTable.Get(117384)).ToString() == StringTable.Get(117422));
-					if (!flag3)
+					if (!(registryKey.GetValue(StringTable.Get(117346)) != null && registryKey.GetValue(StringTable.Get(117384)).ToString() == StringTable.Get(117422)))
 					{
 						ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT = true;
-						result = true;
-						return result;
+						return true;
 					}
-					flag4 = (registryKey.GetValue(StringTable.Get(117428)) != null && registryKey.GetValue(StringTable.Get(117480)).ToString() == StringTable.Get(117532));
-					if (!flag4)
+					if (!(registryKey.GetValue(StringTable.Get(117428)) != null && registryKey.GetValue(StringTable.Get(117480)).ToString() == StringTable.Get(117532)))
 					{
 						ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT = true;
-						result = true;
-						return result;
+						return true;
 					}
-					flag5 = (registryKey.GetValue(StringTable.Get(117538)) != null && registryKey.GetValue(StringTable.Get(117566)).ToString() == StringTable.Get(117594));
-					if (!flag5)
+					if (!(registryKey.GetValue(StringTable.Get(117538)) != null && registryKey.GetValue(StringTable.Get(117566)).ToString() == StringTable.Get(117594)))
 					{
 						ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT = true;
-						result = true;
-						return result;
+						return true;
 					}
-					flag6 = (registryKey.GetValue(StringTable.Get(117600)) != null && registryKey.GetValue(StringTable.Get(117620)).ToString() == StringTable.Get(117640));
-					if (!flag6)
+					if (!(registryKey.GetValue(StringTable.Get(117600)) != null && registryKey.GetValue(StringTable.Get(117620)).ToString() == StringTable.Get(117640)))
 					{
 						ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT = true;
-						result = true;
-						return result;
+						return true;
 					}
-					flag7 = (registryKey.GetValue(StringTable.Get(117646)) != null && registryKey.GetValue(StringTable.Get(117682)).ToString() == StringTable.Get(117718));
-					if (!flag7)
+					if (!(registryKey.GetValue(StringTable.Get(117646)) != null && registryKey.GetValue(StringTable.Get(117682)).ToString() == StringTable.Get(117718)))
 					{
 						ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT = true;
-						result = true;
-						return result;
+						return true;
 					}
-					flag8 = (registryKey.GetValue(StringTable.Get(117724)) != null && registryKey.GetValue(StringTable.Get(117754)).ToString() == StringTable.Get(117784));
-					if (!flag8)
+					if (!(registryKey.GetValue(StringTable.Get(117724)) != null && registryKey.GetValue(StringTable.Get(117754)).ToString() == StringTable.Get(117784)))
 					{
 						ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT = true;
-						result = true;
+						return true;
 					}
 					else
 					{
-						flag9 = (registryKey.GetValue(StringTable.Get(117790)) != null && registryKey.GetValue(StringTable.Get(117818)).ToString() == StringTable.Get(117846));
-						if (!flag9)
+						if (!(registryKey.GetValue(StringTable.Get(117790)) != null && registryKey.GetValue(StringTable.Get(117818)).ToString() == StringTable.Get(117846)))
 						{
 							ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT = true;
-							result = true;
+							return true;
 						}
 						else
 						{
 							ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT = false;
-							result = false;
+							return false;
 						}
 					}
 				}
 				catch
 				{
 					ServiceHelper.LCL_LAST_WINDOWS_COMPONENTS_CHECK_RESULT = false;
-					result = false;
+					return false;
 				}
 				finally
 				{
@@ -189,7 +159,6 @@ namespace NorteNix.Service
 					}
 				}
 			}
-			return result;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -211,7 +180,6 @@ namespace NorteNix.Service
 			NorteNix.Data.DsConfig.tbServiceInfoDataTable tbServiceInfoDataTable = new NorteNix.Data.DsConfig.tbServiceInfoDataTable();
 			RegistryKey registryKey = null;
 			NorteNix.Data.DsConfig.tbServiceInfoRow tbServiceInfoRow = tbServiceInfoDataTable.AddtbServiceInfoRow(EnmServiceTypes.RDP.ToString(), false, false, false, true, string.Empty, (byte)EnmDashItemStatus.Unknown, false);
-			NorteNix.Data.DsConfig.tbServiceInfoDataTable result;
 			try
 			{
 				registryKey = Registry.LocalMachine.OpenSubKey(StringTable.Get(117852), false);
@@ -223,11 +191,9 @@ namespace NorteNix.Service
 				tbServiceInfoRow.RequiredAddOns = string.Empty;
 				tbServiceInfoRow.IsRunning = !((int)value == 1);
 				tbServiceInfoRow.FinalStatusCode = ServiceHelper.GetFinalStatusCode(tbServiceInfoRow);
-				result = tbServiceInfoDataTable;
 			}
 			catch
 			{
-				result = tbServiceInfoDataTable;
 			}
 			finally
 			{
@@ -237,7 +203,7 @@ namespace NorteNix.Service
 					registryKey.Dispose();
 				}
 			}
-			return result;
+			return tbServiceInfoDataTable;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -247,7 +213,6 @@ namespace NorteNix.Service
 			NorteNix.Data.DsConfig.tbServiceInfoRow tbServiceInfoRow = tbServiceInfoDataTable.AddtbServiceInfoRow(EnmServiceTypes.MSFTP.ToString(), false, false, true, false, string.Empty, (byte)EnmDashItemStatus.Unknown, false);
 			RegistryKey registryKey = null;
 			RegistryKey registryKey2 = null;
-			NorteNix.Data.DsConfig.tbServiceInfoDataTable result;
 			try
 			{
 				registryKey = Registry.LocalMachine.OpenSubKey(StringTable.Get(117992), false);
@@ -271,11 +236,9 @@ namespace NorteNix.Service
 				}
 				tbServiceInfoRow.IsAddOnRequired = true;
 				tbServiceInfoRow.FinalStatusCode = ServiceHelper.GetFinalStatusCode(tbServiceInfoRow);
-				result = tbServiceInfoDataTable;
 			}
 			catch (Exception)
 			{
-				result = tbServiceInfoDataTable;
 			}
 			finally
 			{
@@ -290,7 +253,7 @@ namespace NorteNix.Service
 					registryKey2.Dispose();
 				}
 			}
-			return result;
+			return tbServiceInfoDataTable;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -346,7 +309,6 @@ namespace NorteNix.Service
 		{
 			NorteNix.Data.DsConfig.tbServiceInfoDataTable tbServiceInfoDataTable = new NorteNix.Data.DsConfig.tbServiceInfoDataTable();
 			NorteNix.Data.DsConfig.tbServiceInfoRow tbServiceInfoRow = tbServiceInfoDataTable.AddtbServiceInfoRow(EnmServiceTypes.MSSQLSERVER.ToString(), false, false, false, false, string.Empty, (byte)EnmDashItemStatus.Unknown, false);
-			NorteNix.Data.DsConfig.tbServiceInfoDataTable result;
 			try
 			{
 				ServiceController[] services = ServiceController.GetServices();
@@ -367,13 +329,11 @@ namespace NorteNix.Service
 				tbServiceInfoRow.RequiredAddOns = string.Empty;
 				tbServiceInfoRow.IsAddOnRequired = false;
 				tbServiceInfoRow.FinalStatusCode = ServiceHelper.GetFinalStatusCode(tbServiceInfoRow);
-				result = tbServiceInfoDataTable;
 			}
 			catch
 			{
-				result = tbServiceInfoDataTable;
 			}
-			return result;
+			return tbServiceInfoDataTable;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -381,7 +341,6 @@ namespace NorteNix.Service
 		{
 			NorteNix.Data.DsConfig.tbServiceInfoDataTable tbServiceInfoDataTable = new NorteNix.Data.DsConfig.tbServiceInfoDataTable();
 			NorteNix.Data.DsConfig.tbServiceInfoRow tbServiceInfoRow = tbServiceInfoDataTable.AddtbServiceInfoRow(EnmServiceTypes.IIS.ToString(), false, false, false, false, string.Empty, (byte)EnmDashItemStatus.Unknown, false);
-			NorteNix.Data.DsConfig.tbServiceInfoDataTable result;
 			try
 			{
 				ServiceController[] services = ServiceController.GetServices();
@@ -402,13 +361,11 @@ namespace NorteNix.Service
 				tbServiceInfoRow.RequiredAddOns = string.Empty;
 				tbServiceInfoRow.IsAddOnRequired = false;
 				tbServiceInfoRow.FinalStatusCode = ServiceHelper.GetFinalStatusCode(tbServiceInfoRow);
-				result = tbServiceInfoDataTable;
 			}
 			catch
 			{
-				result = tbServiceInfoDataTable;
 			}
-			return result;
+			return tbServiceInfoDataTable;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -416,7 +373,6 @@ namespace NorteNix.Service
 		{
 			NorteNix.Data.DsConfig.tbServiceInfoDataTable tbServiceInfoDataTable = new NorteNix.Data.DsConfig.tbServiceInfoDataTable();
 			NorteNix.Data.DsConfig.tbServiceInfoRow tbServiceInfoRow = tbServiceInfoDataTable.AddtbServiceInfoRow(EnmServiceTypes.APPLICATION.ToString(), false, false, false, false, string.Empty, (byte)EnmDashItemStatus.Unknown, false);
-			NorteNix.Data.DsConfig.tbServiceInfoDataTable result;
 			try
 			{
 				tbServiceInfoRow.IsInstalled = true;
@@ -426,13 +382,11 @@ namespace NorteNix.Service
 				tbServiceInfoRow.RequiredAddOns = StringTable.Get(118612);
 				tbServiceInfoRow.IsAddOnRequired = true;
 				tbServiceInfoRow.FinalStatusCode = ServiceHelper.GetFinalStatusCode(tbServiceInfoRow);
-				result = tbServiceInfoDataTable;
 			}
 			catch
 			{
-				result = tbServiceInfoDataTable;
 			}
-			return result;
+			return tbServiceInfoDataTable;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -442,7 +396,6 @@ namespace NorteNix.Service
 			NorteNix.Data.DsConfig.tbServiceInfoRow tbServiceInfoRow = tbServiceInfoDataTable.AddtbServiceInfoRow(EnmServiceTypes.IIS.ToString(), false, false, true, false, string.Empty, (byte)EnmDashItemStatus.Unknown, false);
 			RegistryKey registryKey = null;
 			RegistryKey registryKey2 = null;
-			NorteNix.Data.DsConfig.tbServiceInfoDataTable result;
 			try
 			{
 				registryKey = Registry.LocalMachine.OpenSubKey(StringTable.Get(118686), false);
@@ -462,11 +415,9 @@ namespace NorteNix.Service
 				}
 				tbServiceInfoRow.IsAddOnRequired = true;
 				tbServiceInfoRow.FinalStatusCode = ServiceHelper.GetFinalStatusCode(tbServiceInfoRow);
-				result = tbServiceInfoDataTable;
 			}
 			catch
 			{
-				result = tbServiceInfoDataTable;
 			}
 			finally
 			{
@@ -481,7 +432,7 @@ namespace NorteNix.Service
 					registryKey2.Dispose();
 				}
 			}
-			return result;
+			return tbServiceInfoDataTable;
 		}
 
 		static ServiceHelper()

@@ -1,8 +1,0 @@
-namespace FtpBal
-{
-    // IIS server states (ServerState)
-    public enum EnmSiteStatus
-    {
-        Stopped = 4
-    }
-}

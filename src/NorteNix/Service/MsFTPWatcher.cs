@@ -224,13 +224,13 @@ namespace NorteNix.Service
                     serverManager = new ServerManager();
 
                     var config = serverManager.GetApplicationHostConfiguration();
-                    var siteDefaultsSection = config.GetSection("system.ftpServer/sites");
-                    ConfigurationElementCollection siteDefaultsCollection = siteDefaultsSection.GetCollection();
+                    var sitesSection = config.GetSection("system.ftpServer/sites");
+                    ConfigurationElementCollection sitesCollection = sitesSection.GetCollection();
 
-                    if (siteDefaultsCollection == null) return;
+                    if (sitesCollection == null) return;
 
                     ConfigurationElement cfgElemGlobalSite = null;
-                    ConfigurationElement cfgElemSiteDefParent = siteDefaultsSection.GetChildElement("siteDefaults");
+                    ConfigurationElement cfgElemSiteDefParent = sitesSection.GetChildElement("siteDefaults");
                     var strSiteDefDir = cfgElemSiteDefParent.GetChildElement("ftpServer").GetAttributeValue("directory").ToString().Replace("%SystemDrive%", Path.GetPathRoot(Path.Combine(Environment.SystemDirectory, ".")));
 
                     if (string.IsNullOrWhiteSpace(strSiteDefDir))
@@ -242,11 +242,11 @@ namespace NorteNix.Service
 
                     ConfigurationElement cfgElemGlobalLog = null;
                     
-                    for (var i = 0; i < siteDefaultsCollection.Count; i++)
+                    for (var i = 0; i < sitesCollection.Count; i++)
                     {
                         intCurrSiteId = i + 1;
 
-                        var intSiteChildIndex = siteDefaultsCollection[i].GetAttributeValue("id");
+                        var intSiteChildIndex = sitesCollection[i].GetAttributeValue("id");
 
                         if (intSiteChildIndex != null)
                         {
@@ -255,7 +255,7 @@ namespace NorteNix.Service
 
                         //Check whether log settings enabled for global
 
-                        cfgElemGlobalSite = siteDefaultsCollection[i].GetChildElement("ftpServer");
+                        cfgElemGlobalSite = sitesCollection[i].GetChildElement("ftpServer");
 
                         if (cfgElemGlobalSite != null)
                         {
@@ -269,7 +269,7 @@ namespace NorteNix.Service
                             }
 
                             var blnLocalTime = false;
-                            var enmLogFileFormat = EnmFtpLogPeriods.Daily;
+                            var enmLogPeriod = EnmFtpLogPeriods.Daily;
 
                             cfgElemGlobalLog = cfgElemGlobalSite.GetChildElement("logFile");
                             
@@ -282,7 +282,7 @@ namespace NorteNix.Service
                                     blnFlush = true;
                                 }
 
-                                enmLogFileFormat = (EnmFtpLogPeriods)(cfgElemGlobalLog.GetAttributeValue("period") != null ? (int)cfgElemGlobalLog.GetAttributeValue("period") : (int)EnmFtpLogPeriods.Daily);
+                                enmLogPeriod = (EnmFtpLogPeriods)(cfgElemGlobalLog.GetAttributeValue("period") != null ? (int)cfgElemGlobalLog.GetAttributeValue("period") : (int)EnmFtpLogPeriods.Daily);
                                 blnLocalTime = cfgElemGlobalLog.GetAttributeValue("localTimeRollover") != null && (bool)cfgElemGlobalLog.GetAttributeValue("localTimeRollover");
 
                                 var intLogPeriod = 0;
@@ -301,16 +301,16 @@ namespace NorteNix.Service
 
                                 if (cfgElemGlobalLog.GetAttributeValue("directory") != null)
                                 {
-                                    dtbFtpSites.AddtbFtpSitesRow(siteDefaultsCollection[i].GetAttributeValue("name").ToString(), Path.Combine(cfgElemGlobalLog.GetAttributeValue("directory").ToString(), @"W3SVC" + intCurrSiteId.ToString()), blnLocalTime ? currentTimeLocal : currentTimeUTC, blnLocalTime, (Byte)enmLogFileFormat, cfgMethod);
+                                    dtbFtpSites.AddtbFtpSitesRow(sitesCollection[i].GetAttributeValue("name").ToString(), Path.Combine(cfgElemGlobalLog.GetAttributeValue("directory").ToString(), @"W3SVC" + intCurrSiteId.ToString()), blnLocalTime ? currentTimeLocal : currentTimeUTC, blnLocalTime, (Byte)enmLogPeriod, cfgMethod);
                                 }
                                 else
                                 {
-                                    dtbFtpSites.AddtbFtpSitesRow(siteDefaultsCollection[i].GetAttributeValue("name").ToString(), Path.Combine(strSiteDefDir, @"W3SVC" + intCurrSiteId.ToString()), blnLocalTime ? currentTimeLocal : currentTimeUTC, blnLocalTime, (Byte)enmLogFileFormat, cfgMethod);
+                                    dtbFtpSites.AddtbFtpSitesRow(sitesCollection[i].GetAttributeValue("name").ToString(), Path.Combine(strSiteDefDir, @"W3SVC" + intCurrSiteId.ToString()), blnLocalTime ? currentTimeLocal : currentTimeUTC, blnLocalTime, (Byte)enmLogPeriod, cfgMethod);
                                 }
                             }
                             else
                             {
-                                dtbFtpSites.AddtbFtpSitesRow(siteDefaultsCollection[i].GetAttributeValue("name").ToString(), Path.Combine(strSiteDefDir, @"W3SVC" + intCurrSiteId.ToString()), currentTimeUTC, false, (Byte)enmLogFileFormat, cfgMethod);
+                                dtbFtpSites.AddtbFtpSitesRow(sitesCollection[i].GetAttributeValue("name").ToString(), Path.Combine(strSiteDefDir, @"W3SVC" + intCurrSiteId.ToString()), currentTimeUTC, false, (Byte)enmLogPeriod, cfgMethod);
                             }
                         }
                     }

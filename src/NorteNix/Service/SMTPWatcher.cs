@@ -181,8 +181,8 @@ namespace NorteNix.Service
             
             String SiteName = String.Empty;
             String LogPath = String.Empty;
-            Boolean IsDeleted = false;
-            EnmSiteStatus status = EnmSiteStatus.Stopped;
+            Boolean IsLocalTime = false;
+            EnmLogPeriod logPeriod = EnmLogPeriod.Daily;
             
             try
             {
@@ -194,10 +194,10 @@ namespace NorteNix.Service
                     {
                         SiteName = "SMTP/" + virtualDir.InvokeGet("ServerComment").ToString();
                         LogPath = Path.Combine(virtualDir.InvokeGet("LogFileDirectory").ToString(), SiteName);
-                        status = (EnmSiteStatus)(virtualDir.InvokeGet("LogFilePeriod") != null ? (int)virtualDir.InvokeGet("LogFilePeriod") : (int)EnmLogPeriod.Daily);
-                        IsDeleted = false;
+                        logPeriod = (EnmLogPeriod)(virtualDir.InvokeGet("LogFilePeriod") != null ? (int)virtualDir.InvokeGet("LogFilePeriod") : (int)EnmLogPeriod.Daily);
+                        IsLocalTime = false;
 
-                        effectedSites.AddtbFtpSitesRow(SiteName, LogPath, IsDeleted ? localDate : gmtDate, IsDeleted, (byte)status, null);
+                        effectedSites.AddtbFtpSitesRow(SiteName, LogPath, IsLocalTime ? localDate : gmtDate, IsLocalTime, (byte)logPeriod, null);
 
 
                         // The most interesting point here;

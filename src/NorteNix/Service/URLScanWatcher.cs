@@ -61,11 +61,11 @@ namespace NorteNix.Service
                 LogManager.WriteLog(LogSource, "CreateLogDirIfMissing", "Response : " + ex.Message, EventLogEntryType.Error);
             }
 
-            if (URLScanSetProperty_Simple("LogFileDirectory") !=
+            if (URLScanGetProperty("LogFileDirectory") !=
                 Path.Combine(Path.GetPathRoot(Path.Combine(Environment.SystemDirectory, ".")), "inetpub\\logs\\LogFiles"))
                 URLScanSetProperty("LogFileDirectory", LogDir);
 
-            usingUtcTime = (URLScanSetProperty_Simple("logfileutccfortime")) == "1";
+            usingUtcTime = (URLScanGetProperty("logfileutccfortime")) == "1";
         }
 
         #region Timers
@@ -196,7 +196,7 @@ namespace NorteNix.Service
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static string URLScanSetProperty_Simple(string Property)
+        private static string URLScanGetProperty(string Property)
         {
             int StartIndex = -1;
             int EndIndex = -1;

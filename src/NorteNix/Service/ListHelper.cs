@@ -168,7 +168,7 @@ namespace NorteNix.Service
                 }
 
 
-                if ((Int32)_QueriesTableAdapter.GetIPFailCountInAllEvents(SIP) + Sayi >= (int)SettingsHelper.FailBlockCount)
+                if ((Int32)_QueriesTableAdapter.GetIPFailCountInAllEvents(SIP) + Sayi >= SettingsHelper.FailBlockCount)
                 {
                     if (_QueriesTableAdapter.IsIPInBlockTemp(SIP).Value == 0) //eklendiğinde 1
                     {

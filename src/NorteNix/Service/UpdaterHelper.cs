@@ -52,9 +52,9 @@ namespace NorteNix.Service
 		public static void CheckForNewUpdater(object State)
 		{
 			string directoryName = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
-			string text = Path.Combine(directoryName, StringTable.Get(119674));
-			string path = Path.Combine(directoryName, StringTable.Get(119732));
-			if (File.Exists(text))
+			string newUpdaterPath = Path.Combine(directoryName, StringTable.Get(119674));
+			string updaterPath = Path.Combine(directoryName, StringTable.Get(119732));
+			if (File.Exists(newUpdaterPath))
 			{
 				ServiceController serviceController = null;
 				try
@@ -67,8 +67,8 @@ namespace NorteNix.Service
 							serviceController.Stop();
 							serviceController.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 30));
 						}
-						File.Delete(path);
-						File.Move(text, path);
+						File.Delete(updaterPath);
+						File.Move(newUpdaterPath, updaterPath);
 						serviceController.Start();
 						serviceController.WaitForStatus(ServiceControllerStatus.Running, new TimeSpan(0, 0, 30));
 					}

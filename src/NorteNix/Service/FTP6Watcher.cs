@@ -8,7 +8,6 @@ using System.Diagnostics;
 using System.DirectoryServices;
 using MSUtil;
 using NorteNix.Data;
-using Microsoft.Web.Administration;
 using Protection;
 
 namespace NorteNix.Service

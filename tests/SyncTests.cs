@@ -35,6 +35,26 @@ namespace NorteNix.Tests
         }
 
         [Fact]
+        public void WhatASyncCannotFinishIsLeftForTheNextSync()
+        {
+            Client("SYNC-PART", "198.51.100.40");
+            SettingsHelper.SetConfig("IsSendErrorReport", true);
+            Scalar("INSERT INTO tbBlockLog (IPAddress, BlockDate, ServiceName, IsSended) VALUES ('198.51.100.41', @p0, 'RDP', 0)", DateTime.Now);
+            Scalar("INSERT INTO tbLog (ClassName, MethodName, Message, LogType, LogDate) VALUES ('T', 'M', 'sent error', 1, @p0)", DateTime.Now);
+            // an error logged while the server's answer is handled, and a database that refuses the global black list
+            Scalar("CREATE TRIGGER LogWhenBlockLogSent AFTER UPDATE ON tbBlockLog BEGIN INSERT INTO tbLog (ClassName, MethodName, Message, LogType, LogDate) VALUES ('T', 'M', 'new error', 1, '2026-01-01'); END");
+            Scalar("CREATE TRIGGER RefuseGlobalBlackList BEFORE INSERT ON tbGlobalBlackList BEGIN SELECT RAISE(ABORT, 'disk full'); END");
+            object lastUpdate = SettingsHelper.Config["LastGlobalBlackListUpdateDate"];
+
+            DbHelper.SyncWithServer();
+
+            Assert.Equal(0, Count("SELECT COUNT(*) FROM tbLog WHERE Message = 'sent error'"));
+            Assert.Equal(1, Count("SELECT COUNT(*) FROM tbLog WHERE Message = 'new error'"));
+            Assert.Equal(0, Count("SELECT COUNT(*) FROM tbGlobalBlackList"));
+            Assert.Equal(lastUpdate, SettingsHelper.Config["LastGlobalBlackListUpdateDate"]);
+        }
+
+        [Fact]
         public void SecondClientReceivesTheFirstClientsAddresses()
         {
             Client("SYNC-A", "203.0.113.30");

@@ -138,7 +138,8 @@ namespace NorteNix.Data.DsLogTableAdapters {
             ((SqlCeCommand)(this._commandCollection[1])).Parameters.Add(new SqlCeParameter() { ParameterName = "@MethodName" });
             ((SqlCeCommand)(this._commandCollection[1])).Parameters.Add(new SqlCeParameter() { ParameterName = "@Message" });
             ((SqlCeCommand)(this._commandCollection[1])).Parameters.Add(new SqlCeParameter() { ParameterName = "@LogType" });
-            this._commandCollection[2] = new SqlCeCommand("DELETE FROM tbLog", connection);
+            this._commandCollection[2] = new SqlCeCommand("DELETE FROM tbLog WHERE RecordId <= @RecordId", connection);
+            ((SqlCeCommand)(this._commandCollection[2])).Parameters.Add(new SqlCeParameter() { ParameterName = "@RecordId" });
         }
         public void SetConnection(SqlCeConnection connection) {
             for (int i = 0; (i < this.CommandCollection.Length); i = (i + 1)) {
@@ -171,7 +172,7 @@ namespace NorteNix.Data.DsLogTableAdapters {
             return Convert.ToInt32(returnValue);
         }
         public virtual int AddNewLog(string ClassName, string MethodName, string Message, byte LogType) { return ((int)(this.Execute(1, false, ClassName, MethodName, Message, LogType))); }
-        public virtual int ClearAllErrorLogs() { return ((int)(this.Execute(2, false))); }
+        public virtual int ClearErrorLogsUpTo(int RecordId) { return ((int)(this.Execute(2, false, RecordId))); }
     }
 }
 

@@ -126,7 +126,7 @@ namespace NorteNix.Service
                 {
                     try
                     {
-                        taLQ.ClearAllErrorLogs();
+                        taLQ.ClearErrorLogsUpTo(SettingsHelper.Config.IsTrial || SettingsHelper.Config.IsSendErrorReport ? dsSentData.Tables["tbLog"].Compute("MAX(RecordId)", null) as int? ?? 0 : int.MaxValue);
                     }
                     catch (Exception ex)
                     {
@@ -155,6 +155,7 @@ namespace NorteNix.Service
 
                 }
             }
+            taQ?.Dispose();
             GiveConnection(cn);
         }
 
@@ -196,6 +197,7 @@ namespace NorteNix.Service
 
 
                     hasItemChanged = taGBL.Update(dtbGBL) > 0;
+                    SettingsHelper.SetConfig(EnumKey.LastGlobalBlackListUpdateDate, DateTime.Now);
                 }
                 catch (Exception ex)
                 {
@@ -206,7 +208,6 @@ namespace NorteNix.Service
                     taGBL.Dispose();
                     dtbGBL.Dispose();
                 }
-                SettingsHelper.SetConfig(EnumKey.LastGlobalBlackListUpdateDate, DateTime.Now);
                 if (hasItemChanged)
                 {
                     ListHelper.RefreshAllList();
@@ -272,6 +273,7 @@ namespace NorteNix.Service
             finally
             {
                 GiveConnection(ctn);
+                taQ.Dispose();
                 taBlckLog.Dispose();
                 taLog.Dispose();
                 taLBL.Dispose();
@@ -426,7 +428,7 @@ namespace NorteNix.Service
         {
             IsOK = false;
             StringBuilder result = new StringBuilder();
-            result.AppendLine(@"[" + DateTime.Now.ToString(@"yyyy.MM.dd hh:mm:ss"));
+            result.AppendLine(@"[" + DateTime.Now.ToString(@"yyyy.MM.dd HH:mm:ss"));
             Exception ex = null;
             #region Compact Control and Repair
             if (IsDatabaseExist())

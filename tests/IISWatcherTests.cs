@@ -186,8 +186,48 @@ namespace NorteNix.Tests
         }
 
         [Fact]
+        public void SitesReadAgainStillReadTheLinesWrittenSinceTheLastScan()
+        {
+            string logs = Path.Combine(dir, "logs"), config = Path.Combine(dir, "applicationHost.config"), metabase = Path.Combine(dir, "MetaBase.xml");
+            File.WriteAllText(config, "<configuration><system.ftpServer><sites><siteDefaults><ftpServer directory=\"" + logs + "\" /></siteDefaults><site name=\"Gamma\" id=\"3\"><ftpServer><logFile directory=\"" + logs + "\" /></ftpServer></site></sites></system.ftpServer></configuration>");
+            File.WriteAllText(metabase, "<configuration xmlns=\"urn:microsoft-catalog:XML_Metabase_V64_0\"><MBProperty><IIsFtpService Location=\"/LM/MSFTPSVC\" LogFileDirectory=\"" + logs + "\" />"
+                + "<IIsFtpServer Location=\"/LM/MSFTPSVC/4\" LogFilePeriod=\"1\" /><IIsSmtpServer Location=\"/LM/SmtpSvc/2\" ServerComment=\"Relay\" LogFileDirectory=\"" + logs + "\" LogFilePeriod=\"1\" /></MBProperty></configuration>");
+            Environment.SetEnvironmentVariable("IIS_APPHOST_CONFIG", config);
+            Environment.SetEnvironmentVariable("IIS_METABASE_XML", metabase);
+            MsFTPWatcher.GenerateFTPLogDirectories();
+            FTP6Watcher.GenerateFTPLogDirectories();
+            SMTPWatcher.StartSMTPWatcher(true);
+            SMTPWatcher.StopSMTPWatcher(false);
+
+            System.Threading.Thread.Sleep(1100);
+            string day = "ex" + DateTime.UtcNow.ToString("yyMMdd") + ".log";
+            Log(Path.Combine(logs, "W3SVC3", "u_" + day), DateTime.UtcNow, "203.0.113.5 530", "203.0.113.5 530", "203.0.113.5 530");
+            Log(Path.Combine(logs, "MSFTPSVC4", day), DateTime.UtcNow, "203.0.113.6 530", "203.0.113.6 530", "203.0.113.6 530");
+            Log(Path.Combine(logs, "SMTP/Relay", day), DateTime.UtcNow, "203.0.113.7 535", "203.0.113.7 535", "203.0.113.7 535");
+            System.Threading.Thread.Sleep(1100);
+
+            // the hourly check reads the sites again before the next scan
+            MsFTPWatcher.GenerateFTPLogDirectories();
+            FTP6Watcher.GenerateFTPLogDirectories();
+            SMTPWatcher.StartSMTPWatcher(true);
+            try
+            {
+                MsFTPWatcher.ScanFtpLog();
+                FTP6Watcher.ScanFtpLog();
+                Assert.Equal(1, Events("203.0.113.5", "Blocked"));
+                Assert.Equal(1, Events("203.0.113.6", "Blocked"));
+                Assert.True(WaitFor(() => Events("203.0.113.7", "Blocked") == 1));
+            }
+            finally
+            {
+                SMTPWatcher.StopSMTPWatcher(true);
+            }
+        }
+
+        [Fact]
         public void FtpAndIisServiceInfoReadTheInetStpComponents()
         {
+            Assert.Equal((byte)EnmDashItemStatus.NotInstalled, ServiceHelper.GetIISServiceInfo()[0].FinalStatusCode);
             try
             {
                 using (RegistryKey key = Registry.LocalMachine.CreateSubKey("SOFTWARE\\Microsoft\\InetStp\\Components"))

@@ -103,7 +103,7 @@ namespace NorteNix.Service
         [MethodImpl(MethodImplOptions.NoInlining)] 
         public static void ScanFtpLog()
         {
-            if (isGenerating)
+            if (isGenerating || !Monitor.TryEnter(ftpSites))
             {
                 return;
             }
@@ -178,14 +178,17 @@ namespace NorteNix.Service
             {
                 if (logTable != null) logTable.Dispose();
                 logTable = null;
+                Monitor.Exit(ftpSites);
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)] 
         public static void GenerateFTPLogDirectories()
         {
+            Monitor.Enter(ftpSites);
             isGenerating = true;
          
+            DsFTP.tbFtpSitesDataTable lastSites = (DsFTP.tbFtpSitesDataTable)ftpSites.Copy();
             ftpSites.Clear();
             DateTime currUTCTime = DateTime.Now.ToUniversalTime();
             DateTime currTime = DateTime.Now;
@@ -218,6 +221,7 @@ namespace NorteNix.Service
                             ftpSite.InvokeSet(StringTable.Get(90258), new Object[] { StringTable.Get(90290) });
                             ftpSite.CommitChanges();
                         }
+                        ftpSite.Dispose();
                     }
                 }
                 catch (Exception ex)
@@ -227,12 +231,14 @@ namespace NorteNix.Service
             }
             finally
             {
+                W3CLogHelper.KeepLastRead(ftpSites, lastSites);
                 isGenerating = false;
                 if (ftpSiteBase != null)
                 {
                     ftpSiteBase.Dispose();
                     ftpSiteBase = null;
                 }
+                Monitor.Exit(ftpSites);
             }
         }   
   

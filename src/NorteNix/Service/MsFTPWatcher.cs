@@ -119,7 +119,7 @@ namespace NorteNix.Service
             [MethodImpl(MethodImplOptions.NoInlining)]
             public static void ScanFtpLog()
             {
-                if (blnStartFTPServiceStatusCheck)
+                if (blnStartFTPServiceStatusCheck || !Monitor.TryEnter(dtbFtpSites))
                 {
                     return;
                 }
@@ -201,6 +201,7 @@ namespace NorteNix.Service
                 {
                     if (DT != null) DT.Dispose();
                     DT = null;
+                    Monitor.Exit(dtbFtpSites);
                 }
             }
         #endregion
@@ -209,7 +210,9 @@ namespace NorteNix.Service
             [MethodImpl(MethodImplOptions.NoInlining)]
             public static void GenerateFTPLogDirectories()
             {
+                Monitor.Enter(dtbFtpSites);
                 blnStartFTPServiceStatusCheck = true;
+                DsFTP.tbFtpSitesDataTable lastSites = (DsFTP.tbFtpSitesDataTable)dtbFtpSites.Copy();
                 dtbFtpSites.Clear();
 
                 var currentTimeUTC = DateTime.Now.ToUniversalTime();
@@ -327,6 +330,7 @@ namespace NorteNix.Service
                 }
                 finally
                 {
+                    W3CLogHelper.KeepLastRead(dtbFtpSites, lastSites);
                     blnStartFTPServiceStatusCheck = false;
 
                     if (serverManager != null)
@@ -334,6 +338,7 @@ namespace NorteNix.Service
                         serverManager.Dispose();
                         serverManager = null;
                     }
+                    Monitor.Exit(dtbFtpSites);
                 }
             }
         #endregion

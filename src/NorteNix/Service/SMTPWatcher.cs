@@ -30,7 +30,8 @@ namespace NorteNix.Service
                 RefreshSites();
                 TmrWatcher = new Timer(new TimerCallback(scanSMTPLogs), null, 0, SettingsHelper.Config.FtpLogScanPeriod); //Start to watch changes;
             }
-            TmrMain = new Timer(new TimerCallback(tmrMain_Tick), null, 3600000, 3600000); //Create and start main watcher timer
+            if (TmrMain == null)
+                TmrMain = new Timer(new TimerCallback(tmrMain_Tick), null, 3600000, 3600000); //Create and start main watcher timer
         }
 
         private static void tmrMain_Tick(object e)
@@ -101,7 +102,7 @@ namespace NorteNix.Service
         private static void WatchSMTPLogForChanges()
         {
             //if Lazy is working dont compete with him :), he will be finish soon Calm Down!
-            if (ProcessingSites) 
+            if (ProcessingSites || !Monitor.TryEnter(effectedSites))
                 return;
 
             DataTable dt = null;
@@ -164,13 +165,16 @@ namespace NorteNix.Service
             finally
             {
                 if (dt != null) dt.Dispose(); dt = null;
+                Monitor.Exit(effectedSites);
                 
             }
         }
 
         private static void RefreshSites()
         {
+            Monitor.Enter(effectedSites);
             ProcessingSites = true;
+            DsFTP.tbFtpSitesDataTable lastSites = (DsFTP.tbFtpSitesDataTable)effectedSites.Copy();
             effectedSites.Clear();
 
             DateTime gmtDate = DateTime.Now.ToUniversalTime();
@@ -214,6 +218,7 @@ namespace NorteNix.Service
 
                         virtualDir.CommitChanges();                      
                     }
+                    virtualDir.Dispose();
                 }
                 
 
@@ -225,12 +230,14 @@ namespace NorteNix.Service
             }
             finally
             {
+                W3CLogHelper.KeepLastRead(effectedSites, lastSites);
                 ProcessingSites = false;
                 if (smtpServer != null)
                 {
                     smtpServer.Dispose();
                     smtpServer = null;
                 }
+                Monitor.Exit(effectedSites);
             }
         }
 

@@ -400,7 +400,7 @@ namespace NorteNix.Service
 			{
 				registryKey = Registry.LocalMachine.OpenSubKey(StringTable.Get(118686), false);
 				registryKey2 = Registry.LocalMachine.OpenSubKey(StringTable.Get(118742), false);
-				object value = registryKey2.GetValue(StringTable.Get(118820));
+				object value = registryKey2?.GetValue(StringTable.Get(118820));
 				tbServiceInfoRow.IsInstalled = (registryKey != null && value != null && value.ToString() == StringTable.Get(118834));
 				tbServiceInfoRow.IsProtectionActiveByUser = SettingsHelper.IsIISProtectionOn;
 				tbServiceInfoRow.IsAddOnInstalled = (tbServiceInfoRow.IsInstalled && !ServiceHelper.IsAnyRequiredWindowsComponents());

@@ -79,7 +79,8 @@ namespace NorteNix.Service
                 dateLastLogScan = DateTime.Now.ToUniversalTime();
                 tmrScheduler = new Timer(new TimerCallback(SchedulerCallback), null, 0, SettingsHelper.Config.UrlScanLogScanPeriod);
             }
-            tmrStateChecker = new Timer(new TimerCallback(CheckerCallback), null, 3600000, 3600000);
+            if (tmrStateChecker == null)
+                tmrStateChecker = new Timer(new TimerCallback(CheckerCallback), null, 3600000, 3600000);
 
         }
 

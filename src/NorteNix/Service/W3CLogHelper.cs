@@ -75,5 +75,15 @@ public class W3CLogHelper
 
         return ((int)Math.Truncate(((double)date.Subtract(startDate).TotalDays / 7) + 1)).ToString().PadLeft(2, '0');
     }
+
+    // Sites read again keep the last read time of the same site, so that its lines written since the last scan are still read.
+    public static void KeepLastRead(NorteNix.Data.DsFTP.tbFtpSitesDataTable sites, NorteNix.Data.DsFTP.tbFtpSitesDataTable lastSites)
+    {
+        foreach (NorteNix.Data.DsFTP.tbFtpSitesRow site in sites)
+            foreach (NorteNix.Data.DsFTP.tbFtpSitesRow lastSite in lastSites)
+                if (lastSite.FtpSiteName == site.FtpSiteName && lastSite.IsLocalTime == site.IsLocalTime)
+                    site.LastRead = lastSite.LastRead;
+        lastSites.Dispose();
+    }
 }
 }

@@ -31,6 +31,7 @@ namespace NorteNix.Tests
             string mail = smtp.Mails(1).Single();
             Assert.Contains(SettingsHelper.ProductNameFull + APIInfo.MessageSubject5 + Environment.MachineName, mail);
             Assert.Contains(SettingsHelper.ProductNameShort + " test mail from " + Environment.MachineName, mail);
+            Assert.StartsWith("high\n", mail);
         }
 
         [Fact]
@@ -67,11 +68,11 @@ namespace NorteNix.Tests
         [Fact]
         public void DailyAndWeeklyReportsListServicesBlocksAndEventsAndMoveTheirDates()
         {
-            while (DateTime.Now.Minute == 0 || DateTime.Now.Second > 55) System.Threading.Thread.Sleep(1000);
+            while (DateTime.Now.Second > 55) System.Threading.Thread.Sleep(1000);
             DateTime now = DateTime.Now;
             Scalar("INSERT INTO tbBlockLog (IPAddress, BlockDate, ServiceName, IsSended) VALUES ('203.0.113.7', @p0, 'RDP', 0)", now.AddHours(-1));
             Scalar("INSERT INTO tbEventHistory (IPAddress, ServiceName, EventDate, Sayi) VALUES ('203.0.113.9', 'MSFTP', @p0, 1)", now.AddHours(-2));
-            SettingsHelper.SetConfig("ReportSendTime", now.AddMinutes(-1));
+            SettingsHelper.SetConfig("ReportSendTime", now);
             SettingsHelper.SetConfig("IsDailyReport", true);
             SettingsHelper.SetConfig("IsWeeklyReport", true);
             SettingsHelper.SetConfig("WeeklyMailStartDay", (byte)now.DayOfWeek);
@@ -88,10 +89,23 @@ namespace NorteNix.Tests
             }
             Assert.Single(mails, m => m.Contains(APIInfo.MessageSubject1));
             Assert.Single(mails, m => m.Contains(APIInfo.MessageSubject2));
-            DateTime sent = new DateTime(now.Year, now.Month, now.Day, now.AddMinutes(-1).Hour, now.AddMinutes(-1).Minute, 0);
+            DateTime sent = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, 0);
             Assert.Equal(sent, SettingsHelper.Config.LastDailyMailDate);
             Assert.Equal(sent, SettingsHelper.Config.LastWeeklyMailDate);
             Assert.False(MailHelper.CheckAndSendDaliyWeeklyMail());
+        }
+
+        [Fact]
+        public void AReportWhoseDataCannotBeReadIsNotSentAndIsTriedAgain()
+        {
+            while (DateTime.Now.Second > 55) System.Threading.Thread.Sleep(1000);
+            Scalar("DROP TABLE tbEventHistory");
+            SettingsHelper.SetConfig("ReportSendTime", DateTime.Now);
+            SettingsHelper.SetConfig("IsDailyReport", true);
+            DateTime lastSent = SettingsHelper.Config.LastDailyMailDate;
+
+            Assert.False(MailHelper.CheckAndSendDaliyWeeklyMail());
+            Assert.Equal(lastSent, SettingsHelper.Config.LastDailyMailDate);
         }
 
         [Fact]
@@ -121,6 +135,7 @@ namespace NorteNix.Tests
             Assert.True(MailHelper.IsMailValid("a@b.com;c@d.org"));
             Assert.False(MailHelper.IsMailValid("a@b"));
             Assert.False(MailHelper.IsMailValid("a@b.com;c@d"));
+            Assert.False(MailHelper.IsMailValid("write to a@b.com"));
         }
     }
 }

@@ -34,7 +34,7 @@ namespace NorteNix.Tests
             foreach (string file in Directory.GetFiles(Path.Combine(maildir, "new"))) File.Delete(file);
         }
 
-        // The mails received so far, as subject and decoded body, waiting up to 10 s for the count expected.
+        // The mails received so far, as importance, subject and decoded body, waiting up to 10 s for the count expected.
         public string[] Mails(int expected)
         {
             string[] files = new string[0];
@@ -49,12 +49,13 @@ namespace NorteNix.Tests
             int split = mail.IndexOf("\n\n");
             string head = mail.Substring(0, split), body = mail.Substring(split + 2);
             string subject = Regex.Match(head, @"^Subject: (.*(\n\s.*)*)", RegexOptions.Multiline).Groups[1].Value;
+            string importance = Regex.Match(head, @"^Importance: (.*)", RegexOptions.Multiline).Groups[1].Value;
             subject = Regex.Replace(subject, @"=\?utf-8\?B\?([^?]*)\?=\s*", m => Encoding.UTF8.GetString(Convert.FromBase64String(m.Groups[1].Value)), RegexOptions.IgnoreCase);
             if (head.Contains("Content-Transfer-Encoding: base64"))
                 body = Encoding.UTF8.GetString(Convert.FromBase64String(body.Trim()));
             else if (head.Contains("Content-Transfer-Encoding: quoted-printable"))
                 body = Encoding.UTF8.GetString(Regex.Replace(body.Replace("=\n", ""), "=([0-9A-F]{2})", m => ((char)Convert.ToByte(m.Groups[1].Value, 16)).ToString()).Select(c => (byte)c).ToArray());
-            return subject + "\n" + body;
+            return importance + "\n" + subject + "\n" + body;
         }
 
         public void Dispose()

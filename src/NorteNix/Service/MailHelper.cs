@@ -29,7 +29,7 @@ namespace NorteNix.Service
             public bool IsAddBlackList = false;
         }
 
-        static string ValidateExp = @"\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*";
+        static string ValidateExp = @"^\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*$";
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void SendMailThSafe(MailHelper.MailSendData msData)
@@ -62,7 +62,7 @@ namespace NorteNix.Service
                     oMail.BodyEncoding = System.Text.Encoding.UTF8;
                     oMail.From = new MailAddress(SettingsHelper.Config.SenderMailAddress, SettingsHelper.Config.MailSenderName);
                     oMail.IsBodyHtml = true;
-                    oMail.Priority = MailPriority.Normal;
+                    oMail.Priority = msData.IsImportant ? MailPriority.High : MailPriority.Normal;
                     oMail.SubjectEncoding = System.Text.Encoding.UTF8;
                     oMail.Subject = msData.Subject;
 
@@ -119,6 +119,11 @@ namespace NorteNix.Service
                 LogManager.WriteLog(className, "ReallySendIt", e.Message, EventLogEntryType.Error);
                 return false;
             }
+            finally
+            {
+                smtpMail.Dispose();
+                oMail.Dispose();
+            }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -174,13 +179,14 @@ namespace NorteNix.Service
             {
                 if (SettingsHelper.Config.LastDailyMailDate.AddDays(1) < DateTime.Now)
                 {
-                    if (DateTime.Now.Hour == SettingsHelper.Config.ReportSendTime.Hour && DateTime.Now.Minute > SettingsHelper.Config.ReportSendTime.Minute)
+                    if (DateTime.Now.Hour == SettingsHelper.Config.ReportSendTime.Hour && DateTime.Now.Minute >= SettingsHelper.Config.ReportSendTime.Minute)
                     {
                         IsMailControl = true;
 
                         DateTime sendSetTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, SettingsHelper.Config.ReportSendTime.Hour, SettingsHelper.Config.ReportSendTime.Minute, 0);
                         MailHelper.MailSendData msData = new MailHelper.MailSendData();
                         msData.MessageData = ReportHelper.GetReport(true, SettingsHelper.Config.LastDailyMailDate, sendSetTime);
+                        if (msData.MessageData == null) return false;
                         msData.Subject = SettingsHelper.ProductNameFull + APIInfo.MessageSubject1;
                         SendMailThSafe(msData);
                         SettingsHelper.SetConfig(SettingsHelper.dbColLastDailyMailDate, sendSetTime);
@@ -193,12 +199,13 @@ namespace NorteNix.Service
                 {
                     if (SettingsHelper.Config.LastWeeklyMailDate.AddDays(7) < DateTime.Now)
                     {
-                        if (DateTime.Now.Hour == SettingsHelper.Config.ReportSendTime.Hour && DateTime.Now.Minute > SettingsHelper.Config.ReportSendTime.Minute)
+                        if (DateTime.Now.Hour == SettingsHelper.Config.ReportSendTime.Hour && DateTime.Now.Minute >= SettingsHelper.Config.ReportSendTime.Minute)
                         {
                             IsMailControl = true;
                             DateTime sendSetTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, SettingsHelper.Config.ReportSendTime.Hour, SettingsHelper.Config.ReportSendTime.Minute, 0);
                             MailHelper.MailSendData msData = new MailHelper.MailSendData();
                             msData.MessageData = ReportHelper.GetReport(false, SettingsHelper.Config.LastWeeklyMailDate, sendSetTime);
+                            if (msData.MessageData == null) return false;
                             msData.Subject = SettingsHelper.ProductNameFull + APIInfo.MessageSubject2;
                             SendMailThSafe(msData);
                             SettingsHelper.SetConfig(SettingsHelper.dbColLastWeeklyMailDate, sendSetTime);

@@ -46,6 +46,7 @@ namespace NorteNix.Service
 
         /// <summary>
         /// Returns daily report 
+        /// (null when its data cannot be read)
         /// </summary>
         public static string GetReport(bool IsDaily, System.DateTime rangeStartDate, System.DateTime rangeEndDate)
         {
@@ -82,6 +83,7 @@ namespace NorteNix.Service
             catch (System.Exception ex)
             {
                 NorteNix.Service.LogManager.WriteLog(ClassName, "Error Getting Report", ex.Message, System.Diagnostics.EventLogEntryType.Error);
+                return null;
             }
             finally
             {

@@ -48,6 +48,8 @@ public class SocketServer
         catch (Exception ex)
         {
             LogManager.WriteLog(logSource, StringTable.Get(121630), ex.Message, EventLogEntryType.Error);
+            serverSocket?.Close();
+            serverSocket = null;
             started = false;
         }
         if (started && this.ServerStatusChanged != null)
@@ -133,6 +135,7 @@ public class SocketServer
         }
         catch
         {
+            handler?.Close();
         }
         try
         {

@@ -75,6 +75,7 @@ namespace NorteNix.Service
 					catch (Exception ex)
 					{
 						LogManager.WriteLog(UpdaterHelper.App_NameSpace, StringTable.Get(119824), ex.Message, EventLogEntryType.Error);
+						UpdaterHelper.KickStartAutoUpdater();
 					}
 				}
 				finally
